@@ -1,0 +1,17 @@
+namespace KiloWatt.Runtime.Support
+{
+    /// <summary>
+    /// Values are fixed explicitly from 0 to 7, so renaming members leaves them unchanged.
+    /// </summary>
+    public enum ThreadTarget
+    {
+        Core1Thread3    = 0,
+        Core2Thread4    = 1,
+        Core2Thread5    = 2,
+        fred            = 3,
+        bob             = 4,
+        jim             = 5,
+        joe             = 6,
+        barry           = 7,
+    }
+}

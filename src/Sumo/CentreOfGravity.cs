@@ -1,0 +1,11 @@
+namespace Sumo
+{
+    /// <summary>
+    /// Point a position is measured from when placing a sprite.
+    /// </summary>
+    public enum CentreOfGravity
+    {
+        BottomLeft,
+        Centre
+    }
+}

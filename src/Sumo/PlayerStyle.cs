@@ -1,0 +1,12 @@
+namespace Sumo
+{
+    /// <summary>
+    /// Whether play is single player or multiplayer; None is the default value.
+    /// </summary>
+    public enum PlayerStyle
+    {
+        None,
+        SinglePlayer,
+        Multiplayer
+    }
+}

@@ -1,0 +1,11 @@
+namespace Sumo
+{
+    /// <summary>
+    /// Time window given by its start and end times.
+    /// </summary>
+    public struct TimeBand
+    {
+        public float StartTime;
+        public float EndTime;
+    }
+}
