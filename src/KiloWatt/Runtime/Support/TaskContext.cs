@@ -1,0 +1,9 @@
+namespace KiloWatt.Runtime.Support
+{
+    /// <summary>
+    /// The thread context a Worker runs its task in.
+    /// </summary>
+    public class TaskContext
+    {
+    }
+}

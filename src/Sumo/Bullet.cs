@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+namespace Sumo
+{
+    public class Bullet : Actor
+    {
+        public Bullet(SumoGame game)
+            : base(game)
+        {
+        }
+
+        public bool _deactivateMe;
+    }
+}

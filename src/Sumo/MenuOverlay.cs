@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+namespace Sumo
+{
+    public class MenuOverlay
+    {
+        public float Opacity { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Sumo
+{
+    /// <summary>
+    /// The match being played.
+    /// </summary>
+    public class PlayGameState : GameState
+    {
+        protected override void OnUpdate()
+        {
+        }
+    }
+}

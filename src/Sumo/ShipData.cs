@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+namespace Sumo
+{
+    public class ShipData
+    {
+        public string Name;
+
+        public string TextureAsset;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+namespace Sumo
+{
+    public class SpecialEffect : Actor
+    {
+        public SpecialEffect(SumoGame game)
+            : base(game)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+namespace Sumo
+{
+    public enum TextAlign
+    {
+        Left,
+        Centre,
+        CentreLeft,
+        CentreRight
+    }
+}
