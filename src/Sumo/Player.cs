@@ -8,6 +8,25 @@ namespace Sumo
 {
     public class Player
     {
+        public int PlayerId;
+
+        /// <summary>
+        /// This frame's intent, filled by Update from the player's controls or its bot profile and
+        /// read by its ship: Thrust is the wanted movement (length at most 1), Aim the direction to
+        /// face (zero keeps the current one), Fire and Punch the buttons held.
+        /// </summary>
+        public Vector2 Thrust;
+
+        public Vector2 Aim;
+
+        public bool Fire;
+
+        public bool Punch;
+
+        public void Update()
+        {
+        }
+
         public BotProfile BotProfile { get; set; }
 
         public ControlType ControlType { get; set; }

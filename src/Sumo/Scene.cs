@@ -8,6 +8,22 @@ namespace Sumo
 {
     public class Scene
     {
+        public List<Actor> Actors { get; } = new List<Actor>();
+
+        public Arena Arena { get; private set; }
+
+        /// <summary>
+        /// Starts a match: initialises the arena and spawns a ship for each of the TeamManager's
+        /// players.
+        /// </summary>
+        public void BeginMatch()
+        {
+        }
+
+        public void EndMatch()
+        {
+        }
+
         private SumoGame _game;
 
         public Scene(SumoGame game)

@@ -8,6 +8,11 @@ namespace Sumo
 {
     public class TeamManager
     {
+        /// <summary>
+        /// The players of the match, in player id order.
+        /// </summary>
+        public List<Player> Players { get; } = new List<Player>();
+
         private SumoGame _game;
 
         public TeamManager(SumoGame game)
