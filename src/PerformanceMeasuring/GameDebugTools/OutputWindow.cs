@@ -105,6 +105,10 @@ namespace PerformanceMeasuring.GameDebugTools
                         Visible = false;
                         break;
 
+                    case "cls":
+                        ClearOutput();
+                        break;
+
                     case "/?":
                     case "--help":
                         host.Echo("output");
@@ -120,9 +124,17 @@ namespace PerformanceMeasuring.GameDebugTools
             }
         }
 
+        /// <summary>
+        /// Removes every line. A call stays only where PROFILE is defined; the library defines it,
+        /// so `output cls` clears.
+        /// </summary>
         [Conditional("PROFILE")]
         public void ClearOutput()
         {
+            lock (_lines)
+            {
+                _lines.Clear();
+            }
         }
 
         public override void Draw(GameTime gameTime)

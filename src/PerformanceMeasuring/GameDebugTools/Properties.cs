@@ -79,7 +79,7 @@ namespace PerformanceMeasuring.GameDebugTools
 
                     case "/?":
                     case "--help":
-                        host.Echo("gc [on|off]");
+                        host.Echo("Properties [on|off]");
                         host.Echo("Options:");
                         host.Echo("       on     Display Properties.");
                         host.Echo("       off    Hide Properties."); 
