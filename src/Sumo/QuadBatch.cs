@@ -1,14 +1,22 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 
 namespace Sumo
 {
+    /// <summary>
+    /// Draws untextured, tinted quads in world units (y up, at each quad's depth) with the game's
+    /// view and projection, gathered between Begin and End like WorldSpriteBatch.
+    /// </summary>
     public class QuadBatch
     {
         private SumoGame _game;
+
+        private readonly QuadBuffer _buffer = new QuadBuffer();
+
+        private Effect _effect;
+
+        private RenderState _renderState;
 
         public QuadBatch(SumoGame game)
         {
@@ -17,17 +25,34 @@ namespace Sumo
 
         public void Begin(Effect effect)
         {
-            throw new NotImplementedException();
+            if (_effect != null)
+            {
+                throw new InvalidOperationException("End must be called before Begin is called again.");
+            }
+
+            _effect = effect;
         }
 
         public void Draw(QuadStruct quad, Color tint, RenderState renderState)
         {
-            throw new NotImplementedException();
+            if (_effect == null)
+            {
+                throw new InvalidOperationException("Begin must be called before drawing.");
+            }
+
+            if (renderState != _renderState || _buffer.IsFull)
+            {
+                _buffer.Flush(_game, _effect, null, _renderState);
+                _renderState = renderState;
+            }
+
+            _buffer.Add(quad, new Rect(0, 0, 1, 1), tint);
         }
 
         public void End()
         {
-            throw new NotImplementedException();
+            _buffer.Flush(_game, _effect, null, _renderState);
+            _effect = null;
         }
     }
 }

@@ -1,41 +1,46 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 
 namespace Sumo
 {
+    /// <summary>
+    /// Random numbers from one shared generator. Ranges include min and exclude max.
+    /// </summary>
     public static class RandomHelper
     {
+        private static readonly Random _random = new Random();
+
         public static float GetFloat(float max)
         {
-            throw new NotImplementedException();
+            return GetFloat(0.0f, max);
         }
 
         public static float GetFloat(float min, float max)
         {
-            throw new NotImplementedException();
+            return min + (float)_random.NextDouble() * (max - min);
         }
 
         public static int GetInt(int max)
         {
-            throw new NotImplementedException();
+            return GetInt(0, max);
         }
 
+        /// <summary>
+        /// Gives min when max is not above it.
+        /// </summary>
         public static int GetInt(int min, int max)
         {
-            throw new NotImplementedException();
+            return max > min ? _random.Next(min, max) : min;
         }
 
         public static Vector2 GetVector(Vector2 min, Vector2 max)
         {
-            throw new NotImplementedException();
+            return GetVector(min.X, max.X, min.Y, max.Y);
         }
 
         public static Vector2 GetVector(float minX, float maxX, float minY, float maxY)
         {
-            throw new NotImplementedException();
+            return new Vector2(GetFloat(minX, maxX), GetFloat(minY, maxY));
         }
     }
 }

@@ -148,6 +148,7 @@ namespace Sumo
             Scene.Draw();
             Hud.Draw();
             MenuManager.Draw();
+            Scanlines.Draw(this);
             base.Draw(gameTime);
         }
 

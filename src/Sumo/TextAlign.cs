@@ -1,11 +1,9 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-
 namespace Sumo
 {
+    /// <summary>
+    /// Where a string sits against its position. Every alignment centres the text vertically on the
+    /// position; Left and CentreLeft both start the text there.
+    /// </summary>
     public enum TextAlign
     {
         Left,

@@ -1,8 +1,5 @@
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 
 namespace Sumo
 {
@@ -10,12 +7,15 @@ namespace Sumo
     {
         public static Vector2 Lerp(Vector2 value1, Vector2 value2, float amount)
         {
-            throw new NotImplementedException();
+            return Vector2.Lerp(value1, value2, amount);
         }
 
+        /// <summary>
+        /// The vector of the given length at the angle in radians, counter-clockwise from +x.
+        /// </summary>
         public static Vector2 Polar(float length, float angle)
         {
-            throw new NotImplementedException();
+            return new Vector2((float)Math.Cos(angle) * length, (float)Math.Sin(angle) * length);
         }
     }
 }
