@@ -113,6 +113,10 @@ namespace Sumo.Tests
                 Assert.True(textures.GetTextureInfo(name) != null, name);
             }
 
+            // Listed with no file: the blank texture, id 0. Names that share a file share its id.
+            Assert.Equal(0, textures.GetTextureInfo("Bar").TextureId);
+            Assert.Equal(textures.GetTextureInfo("BoxingGlove").TextureId, textures.GetTextureInfo("StandardBullet").TextureId);
+
             // A gamer tag with no picture: null, so UnlockFullVersionControl falls back.
             Assert.Null(textures.GetTextureInfo("player1"));
             Assert.Null(textures.GetTexture("player1"));
