@@ -193,11 +193,16 @@ namespace Sumo
         }
 
         /// <summary>
-        /// Applies the resolution and full screen settings.
+        /// Applies the resolution and full screen settings. VideoMenu calls it after setting and
+        /// applying a new mode, so the settings take the mode now in force; the menu manager lays
+        /// the screen size over the new viewport on the next update.
         /// </summary>
         public void ResolutionsChanged()
         {
-            throw new NotImplementedException();
+            Graphics.ApplyChanges();
+            EnvironmentSettings.Width = Graphics.PreferredBackBufferWidth;
+            EnvironmentSettings.Height = Graphics.PreferredBackBufferHeight;
+            EnvironmentSettings.FullScreen = Graphics.IsFullScreen;
         }
 
         public void ShowFeatureLockedMenu(string message)

@@ -117,12 +117,14 @@ namespace Sumo
       button.TextAlign = TextAlign.Centre;
       button.HelpText = "save changes and return to the previous menu";
 
-      // The slider and its label are not added here, unlike the other controls, so they are not
-      // registered with the menu through AddControl.
+      // Labels take no focus; the lists and the screen-size slider follow the back button in the
+      // focus order, top to bottom.
       AddControl(labelDisplay, -1);
       AddControl(_displayList, 1);
       AddControl(labelFullscreen, -1);
       AddControl(_fullscreenList, 2);
+      AddControl(labelScreenSize, -1);
+      AddControl(_screenSizeSlider, 3);
       AddControl(button, 0);
 
       // Text is built as "Width x Height" to match the option strings, so a saved resolution of
