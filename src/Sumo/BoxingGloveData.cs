@@ -1,11 +1,9 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-
 namespace Sumo
 {
+    /// <summary>
+    /// The glove's punch: speed per update along its facing, damage, and the updates spent
+    /// punching out and recharging.
+    /// </summary>
     public class BoxingGloveData
     {
         public float Damage;

@@ -1,22 +1,40 @@
-using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 
 namespace Sumo
 {
+    /// <summary>
+    /// Text in the world, centred on the label's position in the "Standard" bitmap font, at
+    /// FontSize times Scale, in its tint.
+    /// </summary>
     public class Label : Actor
     {
-        protected Vector2 FontSize;
+        protected Vector2 FontSize = new Vector2(0.5f);
 
-        protected Vector2 Scale;
+        protected Vector2 Scale = Vector2.One;
 
         protected string Text;
 
         public Label(SumoGame game)
             : base(game)
         {
+            _textureName = null;
+        }
+
+        public override ActorType ActorType
+        {
+            get { return ActorType.Label; }
+        }
+
+        public string DisplayText
+        {
+            get { return Text; }
+        }
+
+        protected override void OnDraw(WorldSpriteBatch worldSpriteBatch, float percentDone)
+        {
+            BitmapFont font = _game.FontManager.GetBitmapFont("Standard");
+            if (font != null && !string.IsNullOrEmpty(Text))
+                worldSpriteBatch.DrawString(font, Position, FontSize * Scale, Text, TextAlign.Centre, _tint.ToColor(), RenderState.Transparent);
         }
     }
 }

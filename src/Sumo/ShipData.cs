@@ -1,11 +1,8 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-
 namespace Sumo
 {
+    /// <summary>
+    /// A ship players can choose: its name and its texture-info name.
+    /// </summary>
     public class ShipData
     {
         public string Name;

@@ -1,21 +1,31 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-
 namespace Sumo
 {
+    /// <summary>
+    /// The spawn animation shared by actors that appear in the arena: the actor grows from nothing
+    /// to full size over SpawnTicks updates.
+    /// </summary>
     public static class SpawnSystem
     {
+        public const int SpawnTicks = 30;
+
+        /// <summary>
+        /// Starts the animation.
+        /// </summary>
         public static void DefaultSpawn(Actor actor)
         {
-            throw new NotImplementedException();
+            actor.SpawnTicks = SpawnTicks;
+            actor.SpawnScale = 0.0f;
         }
 
+        /// <summary>
+        /// Advances the animation by one update; true once it has finished.
+        /// </summary>
         public static bool HandleSpawning(Actor actor)
         {
-            throw new NotImplementedException();
+            if (actor.SpawnTicks > 0)
+                actor.SpawnTicks--;
+            actor.SpawnScale = 1.0f - (float)actor.SpawnTicks / SpawnTicks;
+            return actor.SpawnTicks == 0;
         }
     }
 }

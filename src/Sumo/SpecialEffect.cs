@@ -1,16 +1,19 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-
 namespace Sumo
 {
+    /// <summary>
+    /// A cosmetic actor that draws something of its own (nothing by default).
+    /// </summary>
     public class SpecialEffect : Actor
     {
         public SpecialEffect(SumoGame game)
             : base(game)
         {
+            _textureName = null;
+        }
+
+        public override ActorType ActorType
+        {
+            get { return ActorType.SpecialEffect; }
         }
     }
 }
