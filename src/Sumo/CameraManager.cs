@@ -62,11 +62,11 @@ namespace Sumo
 
         public void Update()
         {
-            if (_game.Scene.MatchRunning && !_game.Scene.Paused)
+            if (_game.Scene.MatchRunning)
                 _gameCamera.OnUpdate();
             _overlayCamera.OnUpdate();
 
-            if (_shakeTicks > 0 && !_game.Scene.Paused)
+            if (_shakeTicks > 0)
             {
                 float amount = _shakeAmount * _shakeTicks / _shakeDuration;
                 _shake = new Vector3(RandomHelper.GetFloat(-amount, amount), RandomHelper.GetFloat(-amount, amount), 0.0f);

@@ -62,11 +62,6 @@ namespace Sumo
 
         public Arena Arena { get; private set; }
 
-        /// <summary>
-        /// While set, Update does nothing (the match is paused).
-        /// </summary>
-        public bool Paused { get; set; }
-
         public Vector2 MinActorPosition { get; private set; }
 
         public Vector2 MaxActorPosition { get; private set; }
@@ -108,7 +103,6 @@ namespace Sumo
         {
             RemoveAllActors();
             KillParticles();
-            Paused = false;
 
             if (Arena == null)
                 Arena = new Arena(_game);
@@ -128,16 +122,12 @@ namespace Sumo
         {
             RemoveAllActors();
             KillParticles();
-            Paused = false;
             if (Arena != null)
                 Arena.Deactivate();
         }
 
         public void Update(GameTime gameTime)
         {
-            if (Paused)
-                return;
-
             if (MatchRunning)
                 Arena.Update();
 
