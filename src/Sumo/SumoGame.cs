@@ -134,7 +134,8 @@ namespace Sumo
             InputHelper.Update();
             MenuManager.Update();
             _currentState.Update();
-            Scene.Update(gameTime);
+            if( !_currentState.IsPaused )
+                Scene.Update(gameTime);
             CameraManager.Update();
             Hud.Update();
             VibrationManager.Update();
@@ -172,7 +173,20 @@ namespace Sumo
         /// </summary>
         public void BeginGame()
         {
-            throw new NotImplementedException();
+            TeamManager.BeginMatch( PlayerCount );
+            Scene.BeginMatch();
+            // A mouse player aims with a crosshair of its own.
+            foreach( Player player in TeamManager.Players )
+            {
+                if( !player.IsBot && player.ControlType == ControlType.Mouse )
+                {
+                    player.Crosshair = (Crosshair)ActorFactory.Create( ActorClass.Crosshair );
+                    player.Crosshair.PlayerId = player.PlayerId;
+                    Scene.AddActor( player.Crosshair );
+                }
+            }
+            Hud.Show();
+            ChangeState( new LevelBeginState() );
         }
 
         /// <summary>
@@ -180,7 +194,15 @@ namespace Sumo
         /// </summary>
         public void QuitGame()
         {
-            throw new NotImplementedException();
+            TeamManager.UpdateRankings();
+            Scene.EndMatch();
+            Hud.Hide();
+            DemoRecorder.Stop();
+            ChangeState( _menuGameState );
+            ResultsMenu results = (ResultsMenu)MenuManager.GetMenu( MenuType.Results );
+            // After a single-player mission, the mission's kills and medals are kept here and
+            // shown on the results menu (results.AddResultControl).
+            MenuManager.AddMenu( results );
         }
 
         /// <summary>
