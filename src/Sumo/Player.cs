@@ -141,6 +141,14 @@ namespace Sumo
             }
         }
 
+        /// <summary>
+        /// The bot's steering, or null for a human.
+        /// </summary>
+        public BotController Bot
+        {
+            get { return _bot; }
+        }
+
         public bool IsBot
         {
             get { return _botProfile != null; }
