@@ -1,14 +1,12 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-
 namespace Sumo
 {
+    /// <summary>
+    /// A single player mission: its title and description, the options of its match (rules, bots,
+    /// teams, human and bot counts) and the kills that earn each medal.
+    /// </summary>
     public class Mission
     {
-        public int BronzeMedal;
+        public string Title;
 
         public string Description;
 
@@ -18,6 +16,20 @@ namespace Sumo
 
         public int SilverMedal;
 
-        public string Title;
+        public int BronzeMedal;
+
+        /// <summary>
+        /// The best medal that a number of kills reaches in this mission.
+        /// </summary>
+        public Medal GetMedal(int kills)
+        {
+            if (kills >= GoldMedal)
+                return Medal.Gold;
+            if (kills >= SilverMedal)
+                return Medal.Silver;
+            if (kills >= BronzeMedal)
+                return Medal.Bronze;
+            return Medal.None;
+        }
     }
 }

@@ -199,9 +199,13 @@ namespace Sumo
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// Opens the feature-locked screen over the current menu with a message about what the
+        /// trial does not allow.
+        /// </summary>
         public void ShowFeatureLockedMenu(string message)
         {
-            throw new NotImplementedException();
+            MenuManager.AddMenu(new FeatureLockedMenu(this, message));
         }
     }
 }
