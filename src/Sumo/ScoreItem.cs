@@ -1,21 +1,21 @@
-using System;
-using System.Collections.Generic;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
-
 namespace Sumo
 {
+    /// <summary>
+    /// One score of a match, as WebManager.AddOnlineScores sends it to the score server.
+    /// </summary>
     public class ScoreItem
     {
-        public int Deaths;
-
-        public string Key;
-
-        public int Kills;
-
         public string Name;
 
         public int Score;
+
+        public int Kills;
+
+        public int Deaths;
+
+        /// <summary>
+        /// The key the server files the score under.
+        /// </summary>
+        public string Key;
     }
 }
