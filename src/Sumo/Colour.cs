@@ -6,7 +6,8 @@ namespace Sumo
     /// <summary>
     /// A colour with float channels, 0 to 1 when shown. A struct, so copies can be changed without
     /// touching the original. The operators work on each channel, alpha included, and do not clamp,
-    /// so a difference of two colours can hold negative steps; ToColor clamps.
+    /// so a difference of two colours can hold negative steps; ToColor clamps. R, G and B are kept
+    /// apart from A here; the XNA colour has them multiplied by A, as XNA 4's blending expects.
     /// </summary>
     public struct Colour
     {
@@ -47,11 +48,15 @@ namespace Sumo
         public static Colour Yellow { get { return new Colour(1.0f, 1.0f, 0.0f); } }
 
         /// <summary>
-        /// The XNA colour, each channel clamped to 0..1. Alpha is not multiplied into the others.
+        /// The XNA colour, each channel clamped to 0..1 and R, G and B multiplied by A (premultiplied
+        /// alpha, which BlendState.AlphaBlend expects): (1, 0.5, 0, 0.5) gives (128, 64, 0, 128), so
+        /// a colour whose A falls to 0 fades out entirely.
         /// </summary>
         public Color ToColor()
         {
-            return new Color(MathHelper.Clamp(R, 0, 1), MathHelper.Clamp(G, 0, 1), MathHelper.Clamp(B, 0, 1), MathHelper.Clamp(A, 0, 1));
+            float a = MathHelper.Clamp(A, 0, 1);
+
+            return new Color(MathHelper.Clamp(R, 0, 1) * a, MathHelper.Clamp(G, 0, 1) * a, MathHelper.Clamp(B, 0, 1) * a, a);
         }
 
         public static Colour operator +(Colour a, Colour b)

@@ -42,7 +42,7 @@ namespace Sumo
 
             if (renderState != _renderState || _buffer.IsFull)
             {
-                _buffer.Flush(_game, _effect, null, _renderState);
+                _buffer.Flush(_game, _effect, _game.ViewMatrix, null, _renderState);
                 _renderState = renderState;
             }
 
@@ -51,7 +51,7 @@ namespace Sumo
 
         public void End()
         {
-            _buffer.Flush(_game, _effect, null, _renderState);
+            _buffer.Flush(_game, _effect, _game.ViewMatrix, null, _renderState);
             _effect = null;
         }
     }

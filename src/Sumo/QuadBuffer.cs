@@ -43,13 +43,22 @@ namespace Sumo
             get { return _quadCount == MaxQuads; }
         }
 
+        private static readonly BlendState _additive = new BlendState
+        {
+            ColorSourceBlend = Blend.One,
+            AlphaSourceBlend = Blend.One,
+            ColorDestinationBlend = Blend.One,
+            AlphaDestinationBlend = Blend.One
+        };
+
         /// <summary>
-        /// Opaque and Transparent both blend by alpha, so that tinted text and images fade with
-        /// their menus; Particle adds to what is already drawn.
+        /// Colours and textures carry premultiplied alpha. Opaque and Transparent both blend by
+        /// alpha, so that tinted text and images fade with their menus; Particle adds to what is
+        /// already drawn.
         /// </summary>
         public static BlendState GetBlendState(RenderState renderState)
         {
-            return renderState == RenderState.Particle ? BlendState.Additive : BlendState.NonPremultiplied;
+            return renderState == RenderState.Particle ? _additive : BlendState.AlphaBlend;
         }
 
         public void Add(QuadStruct quad, Rect textureCoordinates, Color tint)
@@ -66,10 +75,10 @@ namespace Sumo
 
         /// <summary>
         /// Draws the gathered quads with the effect, textured when a texture is given, and empties
-        /// the buffer. A BasicEffect gets the game's view and projection and keeps its texturing
-        /// flag as it was.
+        /// the buffer. A BasicEffect gets the view and the game's projection and keeps its
+        /// texturing flag as it was.
         /// </summary>
-        public void Flush(SumoGame game, Effect effect, Texture2D texture, RenderState renderState)
+        public void Flush(SumoGame game, Effect effect, Matrix view, Texture2D texture, RenderState renderState)
         {
             if (_quadCount == 0)
             {
@@ -88,7 +97,7 @@ namespace Sumo
             {
                 textureEnabled = basicEffect.TextureEnabled;
                 basicEffect.World = Matrix.Identity;
-                basicEffect.View = game.ViewMatrix;
+                basicEffect.View = view;
                 basicEffect.Projection = game.ProjectionMatrix;
                 basicEffect.VertexColorEnabled = true;
                 basicEffect.TextureEnabled = texture != null;

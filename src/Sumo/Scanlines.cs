@@ -27,12 +27,12 @@ namespace Sumo
                 _spriteBatch = new SpriteBatch(device);
                 // One clear row and one half-dark row, repeated down the screen.
                 _texture = new Texture2D(device, 1, 2);
-                _texture.SetData(new[] { Color.Transparent, new Color(0, 0, 0, 128) });
+                _texture.SetData(new[] { Color.Transparent, Color.Black * 0.5f });
             }
 
             Rectangle screen = device.Viewport.Bounds;
 
-            _spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, SamplerState.PointWrap, DepthStencilState.None, RasterizerState.CullNone);
+            _spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, SamplerState.PointWrap, DepthStencilState.None, RasterizerState.CullNone);
             _spriteBatch.Draw(_texture, new Rectangle(0, 0, screen.Width, screen.Height), new Rectangle(0, 0, screen.Width, screen.Height), Color.White);
             _spriteBatch.End();
         }

@@ -76,7 +76,7 @@ namespace Sumo
                 id = 0;
                 if (File.Exists(path))
                 {
-                    _textures.Add(Texture2D.FromFile(_game.GraphicsDevice, path));
+                    _textures.Add(WithMipmaps(Texture2D.FromFile(_game.GraphicsDevice, path)));
                     id = _textures.Count - 1;
                 }
 
@@ -84,6 +84,56 @@ namespace Sumo
             }
 
             return id;
+        }
+
+        /// <summary>
+        /// A copy of the texture with premultiplied alpha, as the batches blend, and with its
+        /// smaller levels made, so that text and images drawn much smaller than their pixels stay
+        /// whole instead of losing thin strokes. Each level averages 2 by 2 pixels of the one above.
+        /// </summary>
+        private Texture2D WithMipmaps(Texture2D source)
+        {
+            int width = source.Width;
+            int height = source.Height;
+            var pixels = new Color[width * height];
+            source.GetData(pixels);
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                pixels[i] = Color.FromNonPremultiplied(pixels[i].R, pixels[i].G, pixels[i].B, pixels[i].A);
+            }
+
+            var texture = new Texture2D(_game.GraphicsDevice, width, height, true, SurfaceFormat.Color);
+            texture.SetData(0, null, pixels, 0, pixels.Length);
+
+            for (int level = 1; level < texture.LevelCount; level++)
+            {
+                int levelWidth = Math.Max(1, width / 2);
+                int levelHeight = Math.Max(1, height / 2);
+                var levelPixels = new Color[levelWidth * levelHeight];
+
+                for (int y = 0; y < levelHeight; y++)
+                {
+                    for (int x = 0; x < levelWidth; x++)
+                    {
+                        Vector4 sum = Vector4.Zero;
+                        for (int i = 0; i < 4; i++)
+                        {
+                            sum += pixels[Math.Min(y * 2 + i / 2, height - 1) * width + Math.Min(x * 2 + i % 2, width - 1)].ToVector4();
+                        }
+
+                        levelPixels[y * levelWidth + x] = new Color(sum / 4);
+                    }
+                }
+
+                texture.SetData(level, null, levelPixels, 0, levelPixels.Length);
+                pixels = levelPixels;
+                width = levelWidth;
+                height = levelHeight;
+            }
+
+            source.Dispose();
+
+            return texture;
         }
 
         /// <summary>

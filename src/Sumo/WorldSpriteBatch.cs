@@ -17,6 +17,8 @@ namespace Sumo
 
         private Effect _effect;
 
+        private Matrix _view;
+
         private Texture2D _texture;
 
         private RenderState _renderState;
@@ -27,10 +29,19 @@ namespace Sumo
         }
 
         /// <summary>
-        /// Starts a batch drawn with the effect (the BasicEffect). Its view and projection are set
-        /// here already, so quads that draw themselves with it between Begin and End line up.
+        /// Starts a batch drawn with the effect (the BasicEffect) from the game's view.
         /// </summary>
         public void Begin(Effect effect)
+        {
+            Begin(effect, _game.ViewMatrix);
+        }
+
+        /// <summary>
+        /// Starts a batch drawn from another view, such as CameraManager.OverlayViewMatrix for what
+        /// stays put over a moving match. The view and the game's projection are set on a
+        /// BasicEffect here already, so quads that draw themselves with it before End line up.
+        /// </summary>
+        public void Begin(Effect effect, Matrix view)
         {
             if (_effect != null)
             {
@@ -38,12 +49,13 @@ namespace Sumo
             }
 
             _effect = effect;
+            _view = view;
 
             BasicEffect basicEffect = effect as BasicEffect;
             if (basicEffect != null)
             {
                 basicEffect.World = Matrix.Identity;
-                basicEffect.View = _game.ViewMatrix;
+                basicEffect.View = view;
                 basicEffect.Projection = _game.ProjectionMatrix;
             }
         }
@@ -109,7 +121,7 @@ namespace Sumo
 
         private void Flush()
         {
-            _buffer.Flush(_game, _effect, _texture, _renderState);
+            _buffer.Flush(_game, _effect, _view, _texture, _renderState);
         }
     }
 }

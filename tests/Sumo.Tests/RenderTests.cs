@@ -164,7 +164,7 @@ namespace Sumo.Tests
         }
 
         [Fact]
-        public void ColoursStepLikeArenaTilesAndClampOnlyWhenConverted()
+        public void ColoursStepLikeArenaTilesAndClampAndPremultiplyOnlyWhenConverted()
         {
             // Arena: delta = target - colour, then colour += delta / 60 each frame for 60 frames.
             var colour = new Colour(0.1f, 0.1f, 0.1f, 1.0f);
@@ -175,7 +175,10 @@ namespace Sumo.Tests
                 colour = colour + (delta / 60.0f);
             Assert.Equal(new[] { 0.05f, 0.05f, 0.05f, 0f }, new[] { colour.R, colour.G, colour.B, colour.A }, new FloatComparer(1e-4f));
 
+            // Clamped, and premultiplied by alpha as BlendState.AlphaBlend expects.
             Assert.Equal(new Color(255, 0, 255, 255), new Colour(1.5f, -0.2f, 1.0f, 3f).ToColor());
+            Assert.Equal(new Color(0.5f, 0.25f, 0f, 0.5f), new Colour(1, 0.5f, 0, 0.5f).ToColor());
+            Assert.Equal(Color.Transparent, new Colour(1, 1, 1, 0).ToColor());
             Assert.Equal(1.0f, new Colour(0.4f, 0.4f, 0.4f).A);
 
             Colour halfway = ColourHelper.Lerp(Colour.Red, Colour.White, 0.5f);
