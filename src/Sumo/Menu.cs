@@ -18,9 +18,9 @@ namespace Sumo
         /// </summary>
         private const float TransitionFrames = 20.0f;
 
-        protected static readonly Vector2 FontSize = new Vector2(0.6f, 0.6f);
+        protected static readonly Vector2 FontSize = new Vector2(0.45f, 0.6f);
 
-        protected static readonly Vector2 SmallFontSize = new Vector2(0.4f, 0.4f);
+        protected static readonly Vector2 SmallFontSize = new Vector2(0.3f, 0.4f);
 
         protected static readonly Colour CaptionColour = new Colour(1.0f, 0.85f, 0.45f, 1.0f);
 

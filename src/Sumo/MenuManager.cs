@@ -149,14 +149,21 @@ namespace Sumo
                 _mousePointer.Update();
             }
 
-            if (TopMenu != null)
-            {
-                ReadInput();
-            }
+            // The controls update before the input is read, and a control that captured input as
+            // the frame began keeps the keyboard's Enter: a text box that Enter just put into edit
+            // mode does not see the same press as the end of its editing, and one that Enter took
+            // out of edit mode is not clicked straight back into it.
+            Menu top = TopMenu;
+            bool captured = top != null && top.FocusedControl != null && top.FocusedControl.CapturesInput;
 
             foreach (Menu menu in _menus.ToArray())
             {
-                menu.Update(menu == TopMenu);
+                menu.Update(menu == top);
+            }
+
+            if (TopMenu != null)
+            {
+                ReadInput(!captured);
             }
 
             _menus.RemoveAll(menu => menu.IsFinished);
@@ -327,9 +334,8 @@ namespace Sumo
         }
 
         /// <summary>
-        /// One line per menu type. The types whose menus other parts of the game write get a line
-        /// each as those menus arrive (TeamSetup, Pause, Results, Bots, NewBot, the feature-locked
-        /// screen); until then GetMenu gives null for them.
+        /// One line per menu type; a new menu type needs one more line. GetMenu gives null for the
+        /// types that have none (the feature-locked screen is made by SumoGame with its message).
         /// </summary>
         private Menu CreateMenu(MenuType menuType)
         {
@@ -349,6 +355,11 @@ namespace Sumo
                 case MenuType.PlayerSetup: return new PlayerSetupMenu(_game, "player setup");
                 case MenuType.GameOptions: return new GameOptionsMenu(_game, "game options");
                 case MenuType.EditBot: return new EditBotMenu(_game, "edit bot");
+                case MenuType.TeamSetup: return new TeamSetupMenu(_game, "team setup");
+                case MenuType.Pause: return new PauseMenu(_game, "paused");
+                case MenuType.Results: return new ResultsMenu(_game, "results");
+                case MenuType.Bots: return new BotsMenu(_game, "bots");
+                case MenuType.NewBot: return new NewBotMenu(_game, "new bot");
                 case MenuType.BusyBox: return new BusyBoxMenu(_game, "please wait");
                 default: return null;
             }
@@ -370,14 +381,11 @@ namespace Sumo
         }
 
         /// <summary>
-        /// Turns this frame's keyboard, pad and mouse input into actions on the top menu.
+        /// Turns this frame's keyboard, pad and mouse input into actions on the top menu; Enter
+        /// selects only when keyboardSelects is set.
         /// </summary>
-        private void ReadInput()
+        private void ReadInput(bool keyboardSelects)
         {
-            MenuControl focused = TopMenu.FocusedControl;
-            // A control that captures input reads the keyboard's Enter itself.
-            bool keyboardSelects = focused == null || !focused.CapturesInput;
-
             ReadDirections();
 
             if (keyboardSelects && InputHelper.KeyboardKeyJustPressed(Keys.Enter))
