@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -185,6 +186,23 @@ namespace Sumo.Tests
             Press(animation == AnimateMenus.Explode ? Keys.Left : Keys.Right);
             Press(Keys.Escape);
             Assert.Equal(animation == AnimateMenus.Explode ? AnimateMenus.Bounce : animation + 1, Game.StorageManager.LoadSettings().AnimatedMenus);
+        }
+
+        [Fact]
+        public void BusyBoxRefusesBackUntilReadyFromAnotherThread()
+        {
+            OpenTitle();
+            Menus.Busy("Accessing internet.");
+            BusyBoxMenu busyBox = Assert.IsType<BusyBoxMenu>(Menus.TopMenu);
+            Assert.Equal("Accessing internet.", busyBox.Message);
+
+            Press(Keys.Escape);
+            Assert.Same(busyBox, Menus.TopMenu);
+
+            Task.Run(() => Menus.Ready()).Wait();
+            Assert.Same(busyBox, Menus.TopMenu);
+            Menus.Update();
+            Assert.IsType<IntroMenu>(Menus.TopMenu);
         }
 
         [Fact]
