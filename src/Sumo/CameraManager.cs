@@ -62,6 +62,9 @@ namespace Sumo
 
         public void Update()
         {
+            if (_game.CurrentState != null && _game.CurrentState.IsPaused)
+                return;
+
             if (_game.Scene.MatchRunning)
                 _gameCamera.OnUpdate();
             _overlayCamera.OnUpdate();

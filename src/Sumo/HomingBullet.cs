@@ -25,7 +25,7 @@ namespace Sumo
         /// <summary>
         /// Radians the missile may turn each update.
         /// </summary>
-        public const float TurnRate = 0.06f;
+        public const float TurnRate = 0.1f;
 
         protected override void OnUpdate(GameTime gameTime)
         {
