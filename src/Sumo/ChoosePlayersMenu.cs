@@ -115,15 +115,17 @@ namespace Sumo
 
         protected override void OnUpdate()
         {
+            // The buttons are followed while later menus cover this one, but join only on top.
+            bool top = _menuManager.TopMenu == this;
             KeyboardState keys = Keyboard.GetState();
             bool keyboardDown = keys.IsKeyDown( Keys.Enter ) || keys.IsKeyDown( Keys.Space );
-            if( keyboardDown && !_keyboardDown )
+            if( top && keyboardDown && !_keyboardDown )
                 JoinKeyboard( ControlType.GamePadKeyboard );
             _keyboardFresh &= keyboardDown;
             _keyboardDown = keyboardDown;
 
             bool mouseDown = Mouse.GetState().LeftButton == ButtonState.Pressed;
-            if( mouseDown && !_mouseDown )
+            if( top && mouseDown && !_mouseDown )
                 ClickSeat( _menuManager.MousePosition );
             _mouseDown = mouseDown;
 
@@ -133,7 +135,7 @@ namespace Sumo
                 if( _states[i] != ChoosePlayerState.LocalProfileJoined )
                     _states[i] = pad.IsConnected ? ChoosePlayerState.PadConnected : ChoosePlayerState.PadDisconnected;
                 bool padDown = pad.IsButtonDown( Buttons.A );
-                if( padDown && !_padDown[i] )
+                if( top && padDown && !_padDown[i] )
                     JoinPad( i );
                 _padFresh[i] &= padDown;
                 _padDown[i] = padDown;

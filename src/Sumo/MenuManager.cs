@@ -346,10 +346,13 @@ namespace Sumo
                 case MenuType.SinglePlayer: return new SinglePlayerMenu(_game, "single player");
                 case MenuType.ChoosePlayers: return new ChoosePlayersMenu(_game, "choose players");
                 case MenuType.ChooseBots: return new ChooseBotsMenu(_game, "choose bots");
+                case MenuType.TeamSetup: return new TeamSetupMenu(_game, "team setup");
                 case MenuType.PlayerSetup: return new PlayerSetupMenu(_game, "player setup");
                 case MenuType.GameOptions: return new GameOptionsMenu(_game, "game options");
                 case MenuType.EditBot: return new EditBotMenu(_game, "edit bot");
                 case MenuType.BusyBox: return new BusyBoxMenu(_game, "please wait");
+                case MenuType.Pause: return new PauseMenu(_game, "paused");
+                case MenuType.Results: return new ResultsMenu(_game, "results");
                 default: return null;
             }
         }

@@ -23,6 +23,7 @@ namespace Sumo
             resumeButton.Tint = StandardColour;
             resumeButton.TextAlign = TextAlign.Centre;
             resumeButton.HelpText = "carry on with the match";
+            resumeButton.StartToSelect = true;
 
             TextButtonControl quitButton = new TextButtonControl( _game );
             quitButton.Position = new Vector2( 0.0f, -0.5f );

@@ -31,12 +31,21 @@ namespace Sumo
                 Tint = Team.TeamDatas[teamId].Colour;
             }
 
+            public override string LeftRightButtonText
+            {
+                get { return "change team"; }
+            }
+
+            public override string AButtonText
+            {
+                get { return "change team"; }
+            }
+
             protected override bool OnDecreaseValue()
             {
                 if( Value <= 0 )
                     return false;
                 SetTeam( Value - 1 );
-                RaiseDecreasedValue( EventArgs.Empty );
                 return true;
             }
 
@@ -45,14 +54,26 @@ namespace Sumo
                 if( Value >= TeamX.Length - 1 )
                     return false;
                 SetTeam( Value + 1 );
-                RaiseIncreasedValue( EventArgs.Empty );
                 return true;
             }
 
             protected override void OnClick( EventArgs e )
             {
                 SetTeam( (Value + 1) % TeamX.Length );
+                _game.PlaySound( "MenuItemChange" );
                 base.OnClick( e );
+            }
+
+            /// <summary>
+            /// The focused tile is drawn white rather than in its team's colour.
+            /// </summary>
+            protected override void OnDraw( WorldSpriteBatch worldSpriteBatch, float percentDone )
+            {
+                Colour tint = Tint;
+                if( HasFocus )
+                    Tint = Colour.White;
+                base.OnDraw( worldSpriteBatch, percentDone );
+                Tint = tint;
             }
         }
 
@@ -80,7 +101,7 @@ namespace Sumo
                 TeamTile tile = new TeamTile( _game );
                 tile.Position = new Vector2( TeamX[0], 2.5f - seat * 1.6f );
                 tile.Size = new Vector2( 5.5f, 1.3f );
-                tile.GamepicTextureInfo = _game.TextureManager.GetTextureInfo( "SumoProfile" );
+                tile.GamepicTextureInfo = _game.TextureManager.GetTextureInfo( "TeamTile" );
                 tile.Font = _bitmapFont;
                 tile.HelpText = "left and right move the player to another team";
                 AddControl( tile, seat + 2 );
