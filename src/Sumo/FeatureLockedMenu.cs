@@ -27,7 +27,7 @@ namespace Sumo
             {
                 UnlockFullVersionControl control = new UnlockFullVersionControl(_game);
                 control.PlayerIndex = (PlayerIndex)i;
-                control.Position = new Vector2(-8.0f, 2.5f - i * 1.8f);
+                control.Position = new Vector2(-9.0f, 2.5f - i * 1.8f);
                 control.Font = _bitmapFont;
                 control.FontSize = Menu.SmallFontSize;
                 control.Tint = Menu.LabelColour;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
+using Microsoft.Xna.Framework;
 
 namespace Sumo
 {
@@ -14,6 +15,8 @@ namespace Sumo
     {
         private SumoGame _game;
         private MissionFile _missions = new MissionFile();
+        private ResultsMenu _resultsMenu;
+        private MedalGainedControl _medalGainedControl;
 
         public MissionManager(SumoGame game)
         {
@@ -89,6 +92,49 @@ namespace Sumo
 
             Medal medal = CurrentMission.GetMedal(kills);
             return medal > CurrentMission.GetMedal(best) ? medal : Medal.None;
+        }
+
+        /// <summary>
+        /// After the current mission's match, from QuitGame: keeps the human's (player 0's) kills
+        /// and shows a medal newly reached on the results menu, with its sound.
+        /// </summary>
+        public void MissionPlayed(ResultsMenu results)
+        {
+            Player player = _game.GetPlayer(0);
+            Medal medal = KeepMissionKills(player.Profile, player.Kills);
+
+            // The menu manager keeps one results menu, so its medal control is added once.
+            if (results != _resultsMenu)
+            {
+                _resultsMenu = results;
+                _medalGainedControl = new MedalGainedControl(_game);
+                _medalGainedControl.TextureInfo = _game.TextureManager.GetTextureInfo("Medal1");
+                _medalGainedControl.Size = new Vector2(2.5f);
+                _medalGainedControl.Position = new Vector2(0.0f, -3.2f);
+                results.AddResultControl(_medalGainedControl, -1);
+            }
+
+            if (medal != Medal.None)
+            {
+                _medalGainedControl.Show(GetMedalColour(medal));
+                _game.PlaySound("MedalGained");
+            }
+        }
+
+        /// <summary>
+        /// A medal's tint, as the single player menu draws it.
+        /// </summary>
+        public static Colour GetMedalColour(Medal medal)
+        {
+            switch (medal)
+            {
+                case Medal.Gold:
+                    return Colour.Yellow;
+                case Medal.Silver:
+                    return Colour.LightGrey;
+                default:
+                    return Colour.Orange;
+            }
         }
 
         /// <summary>

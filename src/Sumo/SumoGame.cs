@@ -50,11 +50,18 @@ namespace Sumo
         public int PlayerCount { get; set; }
 
         /// <summary>
-        /// The options of the match being set up or played: the saved ones.
+        /// The options of the match being set up or played: the saved ones, or in single player the
+        /// mission's.
         /// </summary>
         public GameOptions CurrentGameOptions
         {
-            get { return EnvironmentSettings.GameOptions; }
+            get
+            {
+                // A single player mission is played by the mission's own options.
+                if (PlayerStyle == PlayerStyle.SinglePlayer && MissionManager.CurrentMission != null)
+                    return MissionManager.CurrentMission.GameOptions;
+                return EnvironmentSettings.GameOptions;
+            }
         }
 
         /// <summary>
@@ -203,6 +210,8 @@ namespace Sumo
             ResultsMenu results = (ResultsMenu)MenuManager.GetMenu( MenuType.Results );
             // After a single-player mission, the mission's kills and medals are kept here and
             // shown on the results menu (results.AddResultControl).
+            if( PlayerStyle == PlayerStyle.SinglePlayer )
+                MissionManager.MissionPlayed( results );
             MenuManager.AddMenu( results );
         }
 
