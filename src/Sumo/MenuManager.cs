@@ -356,14 +356,11 @@ namespace Sumo
                 case MenuType.PlayerSetup: return new PlayerSetupMenu(_game, "player setup");
                 case MenuType.GameOptions: return new GameOptionsMenu(_game, "game options");
                 case MenuType.EditBot: return new EditBotMenu(_game, "edit bot");
-                case MenuType.TeamSetup: return new TeamSetupMenu(_game, "team setup");
                 case MenuType.Pause: return new PauseMenu(_game, "paused");
                 case MenuType.Results: return new ResultsMenu(_game, "results");
                 case MenuType.Bots: return new BotsMenu(_game, "bots");
                 case MenuType.NewBot: return new NewBotMenu(_game, "new bot");
                 case MenuType.BusyBox: return new BusyBoxMenu(_game, "please wait");
-                case MenuType.Pause: return new PauseMenu(_game, "paused");
-                case MenuType.Results: return new ResultsMenu(_game, "results");
                 default: return null;
             }
         }
