@@ -81,16 +81,14 @@ namespace Sumo.Tests
         public void TimeoutAndNoServer()
         {
             int port = StartServer("--no-answer");
-            int frames = _game.EnvironmentSettings.OnlineTimeout / _game.TargetElapsedTime.Milliseconds;
 
+            // The game steps at a fixed rate, catching up with the clock, so its timer follows real time.
+            Stopwatch watch = Stopwatch.StartNew();
             _game.WebManager.RetrieveOnlineProfile("nobody", "none");
-            for (int i = 0; i < frames - 1; i++)
-            {
-                Assert.True(_game.WebManager.Busy);
+            while (_game.WebManager.Busy && watch.ElapsedMilliseconds < _game.EnvironmentSettings.OnlineTimeout + 5000)
                 _fixture.Step();
-            }
-            _fixture.Step(2);
             Assert.False(_game.WebManager.Busy);
+            Assert.InRange(watch.ElapsedMilliseconds, _game.EnvironmentSettings.OnlineTimeout - 100, _game.EnvironmentSettings.OnlineTimeout + 5000);
             // The aborted request's own callback must not replace the timeout's message.
             Thread.Sleep(200);
             _fixture.Step();
