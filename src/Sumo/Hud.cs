@@ -74,7 +74,7 @@ namespace Sumo
             effect.Projection = _game.ProjectionMatrix;
 
             WorldSpriteBatch batch = _game.WorldSpriteBatch;
-            batch.Begin( effect );
+            batch.Begin( effect, effect.View );
 
             float pulse = (float)_pulseTicks / PulseTicks;
             Color clockColour = MinutesRemaining == 0 && SecondsRemaining <= 10 ? new Color( 1.0f, 0.4f, 0.3f ) : Color.White;

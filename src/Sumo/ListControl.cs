@@ -91,12 +91,12 @@ namespace Sumo
         }
 
         /// <summary>
-        /// Removes every option and the selection.
+        /// Removes every option. The selection index stays, so a list refilled in the same order
+        /// keeps its place.
         /// </summary>
         public void ClearOptions()
         {
             _options.Clear();
-            SelectedIndex = -1;
         }
 
         /// <summary>

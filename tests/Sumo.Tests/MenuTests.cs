@@ -234,8 +234,10 @@ namespace Sumo.Tests
             list.SetSelectedItemByText("missing");
             Assert.Equal(2, list.SelectedIndex);
 
+            // A refilled list keeps its place.
             list.ClearOptions();
-            Assert.Equal(-1, list.SelectedIndex);
+            Assert.Equal(2, list.SelectedIndex);
+            Assert.Null(list.SelectedText);
             Assert.Equal(0, list.Count);
             Assert.True(list.IncreaseValue() == false && list.DecreaseValue() == false);
         }
