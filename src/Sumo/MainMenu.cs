@@ -19,22 +19,6 @@ namespace Sumo
             AddButton("exit", "leave the game", -2.0f, 4, ExitClick);
         }
 
-        private void AddButton(string text, string helpText, float y, int tabIndex, EventHandler click)
-        {
-            TextButtonControl button = new TextButtonControl(_game)
-            {
-                Position = new Vector2(0.0f, y),
-                Text = text,
-                Font = _bitmapFont,
-                FontSize = FontSize * 1.25f,
-                Tint = StandardColour,
-                TextAlign = TextAlign.Centre,
-                HelpText = helpText
-            };
-            button.Click += click;
-            AddControl(button, tabIndex);
-        }
-
         private void SinglePlayerClick(object sender, EventArgs e)
         {
             _menuManager.AddMenu(_menuManager.GetMenu(MenuType.SinglePlayer));

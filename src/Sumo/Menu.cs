@@ -135,6 +135,25 @@ namespace Sumo
         }
 
         /// <summary>
+        /// Adds one of a column of large centred entries, as the main and options menus list them.
+        /// </summary>
+        protected void AddButton(string text, string helpText, float y, int tabIndex, EventHandler click)
+        {
+            TextButtonControl button = new TextButtonControl(_game)
+            {
+                Position = new Vector2(0.0f, y),
+                Text = text,
+                Font = _bitmapFont,
+                FontSize = FontSize * 1.25f,
+                Tint = StandardColour,
+                TextAlign = TextAlign.Centre,
+                HelpText = helpText
+            };
+            button.Click += click;
+            AddControl(button, tabIndex);
+        }
+
+        /// <summary>
         /// Closes the menu: it fades out and the one beneath comes back.
         /// </summary>
         protected void Close()

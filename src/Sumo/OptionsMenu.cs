@@ -33,18 +33,7 @@ namespace Sumo
 
         private void AddButton(string text, string helpText, float y, int tabIndex, MenuType menuType)
         {
-            TextButtonControl button = new TextButtonControl(_game)
-            {
-                Position = new Vector2(0.0f, y),
-                Text = text,
-                Font = _bitmapFont,
-                FontSize = FontSize * 1.25f,
-                Tint = StandardColour,
-                TextAlign = TextAlign.Centre,
-                HelpText = helpText
-            };
-            button.Click += (sender, e) => _menuManager.AddMenu(_menuManager.GetMenu(menuType));
-            AddControl(button, tabIndex);
+            AddButton(text, helpText, y, tabIndex, (sender, e) => _menuManager.AddMenu(_menuManager.GetMenu(menuType)));
         }
 
         private void BackButtonClick(object sender, EventArgs e)
