@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -64,14 +63,8 @@ namespace Sumo.Tests
             Menu menu = Game.MenuManager.GetMenu(MenuType.GameOptions);
             Game.MenuManager.AddMenu(menu);
             _fixture.Step();
-            Invoke(menu, "PlayButtonClick");
+            GameFixture.Click(menu, "PlayButtonClick");
             _fixture.Step(2);
-        }
-
-        private static void Invoke(object target, string handler)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(target, new object[] { null, EventArgs.Empty });
         }
 
         private void EndMatch()
@@ -116,7 +109,7 @@ namespace Sumo.Tests
             ResultsMenu results = Assert.IsType<ResultsMenu>(Game.MenuManager.TopMenu);
             Assert.EndsWith(Game.TeamManager.ActiveTeams.Count(team => team.Ranking == 1) == 1 ? " wins" : "a draw", results.WinnerText);
 
-            Invoke(results, "ContinueButtonClick");
+            GameFixture.Click(results, "ContinueButtonClick");
             _fixture.Step(30);
             Assert.IsType<MainMenu>(Game.MenuManager.TopMenu);
             Game.MenuManager.CloseAllMenus();
@@ -138,14 +131,14 @@ namespace Sumo.Tests
             Assert.Equal(time, Game.Hud.TimeText);
             Assert.Equal(position, Game.GetPlayer(1).Ship.Position);
 
-            Invoke(pause, "ResumeButtonClick");
+            GameFixture.Click(pause, "ResumeButtonClick");
             _fixture.Step(90);
             Assert.False(play.IsPaused);
             Assert.NotEqual(time, Game.Hud.TimeText);
 
             play.Pause();
             _fixture.Step();
-            Invoke(Game.MenuManager.TopMenu, "QuitButtonClick");
+            GameFixture.Click(Game.MenuManager.TopMenu, "QuitButtonClick");
             _fixture.Step(30);
             Assert.IsType<MenuGameState>(Game.CurrentState);
             Assert.False(Game.Scene.Arena.IsActive);

@@ -40,17 +40,6 @@ namespace Sumo.Tests
             _f.Step(30);
         }
 
-        /// <summary>
-        /// Presses and releases a key, as the keyboard does over two updates.
-        /// </summary>
-        private void Press(Keys key)
-        {
-            InputHelper.SetKeyboard(new KeyboardState(key));
-            Menus.Update();
-            InputHelper.SetKeyboard(new KeyboardState());
-            Menus.Update();
-        }
-
         private string FocusedText()
         {
             return ((TextButtonControl)Menus.TopMenu.FocusedControl).Text;
@@ -59,16 +48,16 @@ namespace Sumo.Tests
         private void OpenOptionMenu(string option)
         {
             OpenTitle();
-            Press(Keys.Enter);
-            Press(Keys.Up);
-            Press(Keys.Up);
+            _f.Press(Keys.Enter);
+            _f.Press(Keys.Up);
+            _f.Press(Keys.Up);
             Assert.Equal("options", FocusedText());
-            Press(Keys.Enter);
+            _f.Press(Keys.Enter);
             while (FocusedText() != option)
             {
-                Press(Keys.Down);
+                _f.Press(Keys.Down);
             }
-            Press(Keys.Enter);
+            _f.Press(Keys.Enter);
         }
 
         [Fact]
@@ -77,17 +66,17 @@ namespace Sumo.Tests
             OpenTitle();
             Assert.IsType<IntroMenu>(Menus.TopMenu);
 
-            Press(Keys.Escape);
+            _f.Press(Keys.Escape);
             Assert.IsType<IntroMenu>(Menus.TopMenu);
 
-            Press(Keys.Enter);
+            _f.Press(Keys.Enter);
             Assert.IsType<MainMenu>(Menus.TopMenu);
             Assert.Equal(0, Menus.PrimaryControllerId);
             Assert.Equal(ControlType.GamePadKeyboard, Menus.PrimaryNavigation);
             Assert.Equal("player1", Game.PrimaryGamertag);
 
             // Back from the main menu returns to the title.
-            Press(Keys.Escape);
+            _f.Press(Keys.Escape);
             _f.Step(30);
             Assert.IsType<IntroMenu>(Menus.TopMenu);
             Assert.Single(Menus.Menus);
@@ -97,23 +86,23 @@ namespace Sumo.Tests
         public void KeysMoveTheFocusClickAndGoBack()
         {
             OpenTitle();
-            Press(Keys.Enter);
+            _f.Press(Keys.Enter);
             Assert.Equal("single player", FocusedText());
 
-            Press(Keys.Down);
+            _f.Press(Keys.Down);
             Assert.Equal("multiplayer", FocusedText());
-            Press(Keys.Up);
-            Press(Keys.Up);
+            _f.Press(Keys.Up);
+            _f.Press(Keys.Up);
             Assert.Equal("exit", FocusedText());
-            Press(Keys.Down);
+            _f.Press(Keys.Down);
             Assert.Equal("single player", FocusedText());
 
-            Press(Keys.Down);
-            Press(Keys.Down);
-            Press(Keys.Enter);
+            _f.Press(Keys.Down);
+            _f.Press(Keys.Down);
+            _f.Press(Keys.Enter);
             Assert.IsType<HowToPlayMenu>(Menus.TopMenu);
 
-            Press(Keys.Escape);
+            _f.Press(Keys.Escape);
             Assert.IsType<MainMenu>(Menus.TopMenu);
             Assert.Equal("how to play", FocusedText());
         }
@@ -126,14 +115,14 @@ namespace Sumo.Tests
             Assert.IsType<AudioMenu>(Menus.TopMenu);
 
             // Back has the focus first; the sound and music sliders follow it.
-            Press(Keys.Down);
-            Press(Keys.Down);
+            _f.Press(Keys.Down);
+            _f.Press(Keys.Down);
             SliderControl music = Assert.IsType<SliderControl>(Menus.TopMenu.FocusedControl);
-            Press(Keys.Left);
+            _f.Press(Keys.Left);
             Assert.Equal(0.6f, music.Value, 3);
             Assert.Equal(music.Value, Game.SoundManager.MusicVolume);
 
-            Press(Keys.Escape);
+            _f.Press(Keys.Escape);
             Assert.IsType<OptionsMenu>(Menus.TopMenu);
             Assert.Equal(music.Value, Game.EnvironmentSettings.MusicVolume);
             Assert.Equal(music.Value, Game.StorageManager.LoadSettings().MusicVolume);
@@ -147,16 +136,16 @@ namespace Sumo.Tests
             Game.EnvironmentSettings.ScreenSize = 1.0f;
 
             // back, display, full screen, then the screen-size slider.
-            Press(Keys.Down);
-            Press(Keys.Down);
-            Press(Keys.Down);
+            _f.Press(Keys.Down);
+            _f.Press(Keys.Down);
+            _f.Press(Keys.Down);
             Assert.IsType<SliderControl>(Menus.TopMenu.FocusedControl);
-            Press(Keys.Left);
-            Press(Keys.Left);
+            _f.Press(Keys.Left);
+            _f.Press(Keys.Left);
             Assert.Equal(0.8f, Game.EnvironmentSettings.ScreenSize, 3);
             Assert.True(Game.GraphicsDevice.Viewport.Width < Game.GraphicsDevice.PresentationParameters.BackBufferWidth);
 
-            Press(Keys.Escape);
+            _f.Press(Keys.Escape);
             Assert.Equal(0.8f, Game.StorageManager.LoadSettings().ScreenSize, 3);
             Assert.Equal(Game.Graphics.PreferredBackBufferWidth, Game.StorageManager.LoadSettings().Width);
 
@@ -172,19 +161,19 @@ namespace Sumo.Tests
             OpenOptionMenu("effects");
             Assert.IsType<EffectsMenu>(Menus.TopMenu);
             bool trails = Game.EnvironmentSettings.TrailEffects;
-            Press(Keys.Down);
-            Press(trails ? Keys.Left : Keys.Right);
-            Press(Keys.Escape);
+            _f.Press(Keys.Down);
+            _f.Press(trails ? Keys.Left : Keys.Right);
+            _f.Press(Keys.Escape);
             Assert.Equal(!trails, Game.StorageManager.LoadSettings().TrailEffects);
 
-            Press(Keys.Down);
-            Press(Keys.Enter);
+            _f.Press(Keys.Down);
+            _f.Press(Keys.Enter);
             Assert.IsType<PreferencesMenu>(Menus.TopMenu);
             AnimateMenus animation = Game.EnvironmentSettings.AnimatedMenus;
-            Press(Keys.Down);
-            Press(Keys.Down);
-            Press(animation == AnimateMenus.Explode ? Keys.Left : Keys.Right);
-            Press(Keys.Escape);
+            _f.Press(Keys.Down);
+            _f.Press(Keys.Down);
+            _f.Press(animation == AnimateMenus.Explode ? Keys.Left : Keys.Right);
+            _f.Press(Keys.Escape);
             Assert.Equal(animation == AnimateMenus.Explode ? AnimateMenus.Bounce : animation + 1, Game.StorageManager.LoadSettings().AnimatedMenus);
         }
 
@@ -196,7 +185,7 @@ namespace Sumo.Tests
             BusyBoxMenu busyBox = Assert.IsType<BusyBoxMenu>(Menus.TopMenu);
             Assert.Equal("Accessing internet.", busyBox.Message);
 
-            Press(Keys.Escape);
+            _f.Press(Keys.Escape);
             Assert.Same(busyBox, Menus.TopMenu);
 
             Task.Run(() => Menus.Ready()).Wait();

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Microsoft.Xna.Framework.GamerServices;
 using Xunit;
 
@@ -28,20 +27,6 @@ namespace Sumo.Tests
             Game.IsFixedTimeStep = true;
             Game.MenuManager.CloseAllMenus();
             _fixture.Step(2);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            Type type = target.GetType();
-            while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
-                type = type.BaseType;
-            return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
-        private static void Invoke(object target, string handler)
-        {
-            target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(target, new object[] { null, EventArgs.Empty });
         }
 
         /// <summary>
@@ -73,12 +58,12 @@ namespace Sumo.Tests
             Game.PrimaryPlayerProfile = null;
 
             SinglePlayerMenu menu = OpenMission(1);
-            Assert.Equal(mission.Description, Field<LabelControl>(menu, "_descriptionLabel").Text);
-            Assert.Equal(mission.GoldMedal.ToString(), Field<LabelControl>(menu, "_goldKillsLabel").Text);
-            Assert.Equal(mission.SilverMedal.ToString(), Field<LabelControl>(menu, "_playerKillsLabel").Text);
-            Assert.Equal(1.0f, Field<ImageControl>(menu, "_bronzeMedalImage").Tint.A);
-            Assert.Equal(1.0f, Field<ImageControl>(menu, "_silverMedalImage").Tint.A);
-            Assert.Equal(0.15f, Field<ImageControl>(menu, "_goldMedalImage").Tint.A);
+            Assert.Equal(mission.Description, GameFixture.Field<LabelControl>(menu, "_descriptionLabel").Text);
+            Assert.Equal(mission.GoldMedal.ToString(), GameFixture.Field<LabelControl>(menu, "_goldKillsLabel").Text);
+            Assert.Equal(mission.SilverMedal.ToString(), GameFixture.Field<LabelControl>(menu, "_playerKillsLabel").Text);
+            Assert.Equal(1.0f, GameFixture.Field<ImageControl>(menu, "_bronzeMedalImage").Tint.A);
+            Assert.Equal(1.0f, GameFixture.Field<ImageControl>(menu, "_silverMedalImage").Tint.A);
+            Assert.Equal(0.15f, GameFixture.Field<ImageControl>(menu, "_goldMedalImage").Tint.A);
             Game.PlayerProfileManager.Profiles[0].EasyKills[1] = 0;
         }
 
@@ -86,8 +71,8 @@ namespace Sumo.Tests
         public void InTheTrialTheFifthMissionIsLockedAndPlayOpensTheLockedScreen()
         {
             SinglePlayerMenu menu = OpenMission(4);
-            Assert.True(Field<ImageControl>(menu, "_missionPadlock").Visible);
-            Invoke(menu, "PlayButtonClick");
+            Assert.True(GameFixture.Field<ImageControl>(menu, "_missionPadlock").Visible);
+            GameFixture.Click(menu, "PlayButtonClick");
             _fixture.Step(2);
             FeatureLockedMenu locked = Assert.IsType<FeatureLockedMenu>(Game.MenuManager.TopMenu);
             Assert.Equal(4, locked.UnlockControls.Length);
@@ -96,7 +81,7 @@ namespace Sumo.Tests
             // Only a test can switch the trial off; the padlock goes and the mission would play.
             Guide.IsTrialMode = false;
             menu = OpenMission(4);
-            Assert.False(Field<ImageControl>(menu, "_missionPadlock").Visible);
+            Assert.False(GameFixture.Field<ImageControl>(menu, "_missionPadlock").Visible);
         }
 
         [Fact]
@@ -107,7 +92,7 @@ namespace Sumo.Tests
             profile.EasyKills[0] = 0;
 
             SinglePlayerMenu menu = OpenMission(0);
-            Invoke(menu, "PlayButtonClick");
+            GameFixture.Click(menu, "PlayButtonClick");
             _fixture.Step(2);
             Assert.Same(Game.PlayGameState, Game.CurrentState);
             Assert.Equal(1 + mission.GameOptions.BotCount, Game.TeamManager.Players.Count);
@@ -127,7 +112,7 @@ namespace Sumo.Tests
 
             ResultsMenu results = Assert.IsType<ResultsMenu>(Game.MenuManager.TopMenu);
             MedalGainedControl medal = null;
-            foreach (MenuControl control in Field<System.Collections.IEnumerable>(results, "_controls"))
+            foreach (MenuControl control in GameFixture.Field<System.Collections.IEnumerable>(results, "_controls"))
                 medal = control as MedalGainedControl ?? medal;
             Assert.NotNull(medal);
             Assert.Equal(MissionManager.GetMedalColour(Medal.Gold), medal.Tint);
@@ -137,7 +122,7 @@ namespace Sumo.Tests
             Assert.Equal(kills, profile.EasyKills[0]);
 
             menu = OpenMission(0);
-            Assert.Equal(1.0f, Field<ImageControl>(menu, "_goldMedalImage").Tint.A);
+            Assert.Equal(1.0f, GameFixture.Field<ImageControl>(menu, "_goldMedalImage").Tint.A);
             profile.EasyKills[0] = 0;
         }
     }
