@@ -11,7 +11,7 @@ namespace Sumo
     /// </summary>
     public class BotProfileManager
     {
-        private const string SystemBotsFile = "Content/Data/SystemBots.xml";
+        private static readonly string SystemBotsFile = Path.Combine(Platform.ContentRoot, "Data", "SystemBots.xml");
         private const string BotsFolder = "Bots";
 
         private SumoGame _game;

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Threading.Tasks;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -58,6 +60,24 @@ namespace Sumo.Tests
                 _f.Press(Keys.Down);
             }
             _f.Press(Keys.Enter);
+        }
+
+        [Fact]
+        public void TheBuiltGameStartsFromAnotherFolder()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Sumo.dll"))
+            {
+                WorkingDirectory = Path.GetTempPath(),
+                RedirectStandardError = true,
+            };
+            start.Environment["SUMO_SAVE_DIR"] = Path.Combine(Path.GetTempPath(), "sumo-start-" + Guid.NewGuid().ToString("N"));
+            using (Process game = Process.Start(start))
+            {
+                bool exited = game.WaitForExit(8000);
+                if (!exited)
+                    game.Kill();
+                Assert.False(exited, game.StandardError.ReadToEnd());
+            }
         }
 
         [Fact]
