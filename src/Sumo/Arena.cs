@@ -79,6 +79,14 @@ namespace Sumo
             _vertexBuffer.SetData( _points );
         }
 
+        /// <summary>
+        /// The right and top walls; the left and bottom lie opposite.
+        /// </summary>
+        public Vector2 HalfExtents
+        {
+            get { return new Vector2( _right, _top ); }
+        }
+
         public bool TimeExpired
         {
             get { return ((_minutesRemaining == 0) && (_secondsRemaining == 0)); }

@@ -107,7 +107,7 @@ namespace Sumo
         /// </summary>
         private static float Strength( Actor ship )
         {
-            return 0.0f;
+            return ((Ship)ship).Health / Ship.MaxHealth;
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace Sumo
         /// </summary>
         private Vector2 Move( Vector2 position, BotProfile profile )
         {
-            Actor powerup = Nearest( position, ActorType.Powerup );
+            Actor powerup = _game.Scene.Nearest( position, actor => actor.ActorType == ActorType.Powerup && actor.Active );
             if( powerup != null && Vector2.Distance( position, powerup.Position ) < MathHelper.Lerp( 16.0f, 0.0f, profile.Aggression ) )
                 return Direction( position, powerup.Position );
 
@@ -151,9 +151,8 @@ namespace Sumo
         /// </summary>
         private Vector2 AvoidWalls( Vector2 position )
         {
-            float size = _game.CurrentGameOptions.GameRules.ArenaSize;
-            float right = MathHelper.Lerp( 13.0f, 16.0f, size ) - WallMargin;
-            float top = MathHelper.Lerp( 8.5f, 10.0f, size ) - WallMargin;
+            float right = _game.Scene.Arena.HalfExtents.X - WallMargin;
+            float top = _game.Scene.Arena.HalfExtents.Y - WallMargin;
             Vector2 push = Vector2.Zero;
             if( position.X > right )
                 push.X -= (position.X - right) / WallMargin;
@@ -195,24 +194,6 @@ namespace Sumo
             float distance = toTarget.Length();
             _player.Fire = offAim < 0.25f + (1.0f - profile.Accuracy) * 0.35f && distance < FireRange && _random.NextDouble() < 0.15 + 0.85 * profile.Aggression;
             _player.Punch = distance < PunchRange && offAim < 0.6f && _random.NextDouble() < 0.2 + 0.8 * profile.Aggression;
-        }
-
-        private Actor Nearest( Vector2 position, ActorType actorType )
-        {
-            Actor nearest = null;
-            float nearestDistance = float.MaxValue;
-            foreach( Actor actor in _game.Scene.Actors )
-            {
-                if( actor.ActorType != actorType || !actor.Active )
-                    continue;
-                float distance = Vector2.DistanceSquared( position, actor.Position );
-                if( distance < nearestDistance )
-                {
-                    nearestDistance = distance;
-                    nearest = actor;
-                }
-            }
-            return nearest;
         }
 
         private static Vector2 Direction( Vector2 from, Vector2 to )

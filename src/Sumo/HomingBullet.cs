@@ -29,17 +29,7 @@ namespace Sumo
 
         protected override void OnUpdate(GameTime gameTime)
         {
-            Ship target = null;
-            float nearest = float.MaxValue;
-            foreach (Actor actor in _scene.Actors)
-            {
-                Ship ship = actor as Ship;
-                if (CanHit(ship) && Vector2.DistanceSquared(ship.Position, Position) < nearest)
-                {
-                    target = ship;
-                    nearest = Vector2.DistanceSquared(ship.Position, Position);
-                }
-            }
+            Actor target = _scene.Nearest(Position, actor => CanHit(actor as Ship));
 
             if (target != null)
             {

@@ -12,7 +12,6 @@ namespace Sumo
     /// </summary>
     public class Hud
     {
-        private const float CameraDistance = 25.0f;
         private const int PulseTicks = 30;
 
         private SumoGame _game;
@@ -65,12 +64,12 @@ namespace Sumo
             if( !Visible || _font == null )
                 return;
 
-            float halfHeight = CameraDistance * (float)Math.Tan( MathHelper.PiOver4 / 2.0f );
+            float halfHeight = CameraManager.Distance * (float)Math.Tan( MathHelper.PiOver4 / 2.0f );
             float halfWidth = halfHeight * _game.GraphicsDevice.Viewport.AspectRatio;
 
             BasicEffect effect = (BasicEffect)_game.EffectManager.GetEffect( "BasicEffect" );
             effect.World = Matrix.Identity;
-            effect.View = Matrix.CreateLookAt( new Vector3( 0.0f, 0.0f, CameraDistance ), Vector3.Zero, Vector3.Up );
+            effect.View = _game.CameraManager.OverlayViewMatrix;
             effect.Projection = _game.ProjectionMatrix;
 
             WorldSpriteBatch batch = _game.WorldSpriteBatch;

@@ -25,11 +25,6 @@ namespace Sumo
             get { return ActorType.Label; }
         }
 
-        public string DisplayText
-        {
-            get { return Text; }
-        }
-
         protected override void OnDraw(WorldSpriteBatch worldSpriteBatch, float percentDone)
         {
             BitmapFont font = _game.FontManager.GetBitmapFont("Standard");

@@ -23,7 +23,6 @@ namespace Sumo
         public MenuOverlay()
         {
             Opacity = 1.0f;
-            Progress = 1.0f;
             Spread = 1.0f;
             SizeScale = 1.0f;
         }
@@ -32,11 +31,6 @@ namespace Sumo
         /// 0 when the menu is hidden, 1 when it is fully shown.
         /// </summary>
         public float Opacity { get; private set; }
-
-        /// <summary>
-        /// The transition's own progress, 0 to 1, before any easing.
-        /// </summary>
-        public float Progress { get; private set; }
 
         /// <summary>
         /// Added to every unlocked control's position.
@@ -68,7 +62,6 @@ namespace Sumo
         /// </summary>
         public void Set(AnimateMenus style, float progress, int side)
         {
-            Progress = progress;
             Offset = Vector2.Zero;
             Spread = 1.0f;
             SizeScale = 1.0f;

@@ -36,7 +36,7 @@ namespace Sumo
         private BotProfile _botProfile;
         private BotController _bot;
 
-        public Player(SumoGame game, int playerId)
+        public Player( SumoGame game, int playerId )
         {
             _game = game;
             PlayerId = playerId;
@@ -222,7 +222,7 @@ namespace Sumo
         /// Credits kills of the victim, who gains as many deaths. Killing a team mate (or itself)
         /// takes the kills away instead.
         /// </summary>
-        public void AddKills(int kills, int victimPlayerId)
+        public void AddKills( int kills, int victimPlayerId )
         {
             Player victim = _game.GetPlayer( victimPlayerId );
             Kills += IsOwnGoal( victim ) ? -kills : kills;
@@ -235,7 +235,7 @@ namespace Sumo
         /// Adds the score for hitting the victim and returns what was awarded: the score, or its
         /// negative for hitting a team mate.
         /// </summary>
-        public int AddScore(int score, int victimPlayerId)
+        public int AddScore( int score, int victimPlayerId )
         {
             int awarded = IsOwnGoal( _game.GetPlayer( victimPlayerId ) ) ? -score : score;
             Score += awarded;

@@ -33,11 +33,6 @@ namespace Sumo
             }
         }
 
-        public bool IsEmpty
-        {
-            get { return _quadCount == 0; }
-        }
-
         public bool IsFull
         {
             get { return _quadCount == MaxQuads; }

@@ -446,6 +446,27 @@ namespace Sumo
             }
         }
 
+        /// <summary>
+        /// The actor nearest the position of those that match, or null.
+        /// </summary>
+        public Actor Nearest(Vector2 position, Predicate<Actor> match)
+        {
+            Actor nearest = null;
+            float nearestDistance = float.MaxValue;
+            foreach (Actor actor in Actors)
+            {
+                if (!match(actor))
+                    continue;
+                float distance = Vector2.DistanceSquared(position, actor.Position);
+                if (distance < nearestDistance)
+                {
+                    nearestDistance = distance;
+                    nearest = actor;
+                }
+            }
+            return nearest;
+        }
+
         public bool PowerupExistsAtLocation(Vector2 position)
         {
             foreach (Actor actor in Actors)

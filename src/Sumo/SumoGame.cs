@@ -141,7 +141,7 @@ namespace Sumo
             InputHelper.Update();
             MenuManager.Update();
             _currentState.Update();
-            if( !_currentState.IsPaused )
+            if (!_currentState.IsPaused)
                 Scene.Update(gameTime);
             CameraManager.Update();
             Hud.Update();
@@ -181,20 +181,20 @@ namespace Sumo
         /// </summary>
         public void BeginGame()
         {
-            TeamManager.BeginMatch( PlayerCount );
+            TeamManager.BeginMatch(PlayerCount);
             Scene.BeginMatch();
             // A mouse player aims with a crosshair of its own.
-            foreach( Player player in TeamManager.Players )
+            foreach (Player player in TeamManager.Players)
             {
-                if( !player.IsBot && player.ControlType == ControlType.Mouse )
+                if (!player.IsBot && player.ControlType == ControlType.Mouse)
                 {
-                    player.Crosshair = (Crosshair)ActorFactory.Create( ActorClass.Crosshair );
+                    player.Crosshair = (Crosshair)ActorFactory.Create(ActorClass.Crosshair);
                     player.Crosshair.PlayerId = player.PlayerId;
-                    Scene.AddActor( player.Crosshair );
+                    Scene.AddActor(player.Crosshair);
                 }
             }
             Hud.Show();
-            ChangeState( new LevelBeginState() );
+            ChangeState(new LevelBeginState());
         }
 
         /// <summary>
@@ -206,13 +206,13 @@ namespace Sumo
             Scene.EndMatch();
             Hud.Hide();
             DemoRecorder.Stop();
-            ChangeState( _menuGameState );
-            ResultsMenu results = (ResultsMenu)MenuManager.GetMenu( MenuType.Results );
+            ChangeState(_menuGameState);
+            ResultsMenu results = (ResultsMenu)MenuManager.GetMenu(MenuType.Results);
             // After a single-player mission, the mission's kills and medals are kept here and
             // shown on the results menu (results.AddResultControl).
-            if( PlayerStyle == PlayerStyle.SinglePlayer )
-                MissionManager.MissionPlayed( results );
-            MenuManager.AddMenu( results );
+            if (PlayerStyle == PlayerStyle.SinglePlayer)
+                MissionManager.MissionPlayed(results);
+            MenuManager.AddMenu(results);
         }
 
         /// <summary>

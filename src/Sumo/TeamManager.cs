@@ -28,7 +28,7 @@ namespace Sumo
         private SumoGame _game;
         private readonly Player[] _seats = new Player[MaxPlayers];
 
-        public TeamManager(SumoGame game)
+        public TeamManager( SumoGame game )
         {
             _game = game;
             for( int i = 0; i < MaxPlayers; i++ )
@@ -41,7 +41,7 @@ namespace Sumo
         /// <summary>
         /// The player in a seat 0 to 3, or null for any other id.
         /// </summary>
-        public Player GetPlayer(int playerId)
+        public Player GetPlayer( int playerId )
         {
             return playerId >= 0 && playerId < MaxPlayers ? _seats[playerId] : null;
         }

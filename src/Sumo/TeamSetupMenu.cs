@@ -142,14 +142,6 @@ namespace Sumo
             ShowSeats();
         }
 
-        /// <summary>
-        /// The team id of each seat's tile.
-        /// </summary>
-        public int GetTeam( int seat )
-        {
-            return _tiles[seat].Value;
-        }
-
         public void SetTeam( int seat, int teamId )
         {
             _tiles[seat].SetTeam( teamId );

@@ -66,14 +66,6 @@ namespace Sumo
         }
 
         /// <summary>
-        /// Shakes the light right motor of the player's pad.
-        /// </summary>
-        public void AddRightVibration(int playerId, float amount, int duration)
-        {
-            AddVibration(playerId, 1, amount, duration);
-        }
-
-        /// <summary>
         /// The speed a motor runs at now, 0 to 1.
         /// </summary>
         private float Level(int pad, int motor)

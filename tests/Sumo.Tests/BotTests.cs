@@ -6,7 +6,7 @@ using Xunit;
 namespace Sumo.Tests
 {
     /// <summary>
-    /// Issue 5: the bots menu as a player drives it, editing, creating and deleting bots that are
+    /// The bots job: the bots menu as a player drives it, editing, creating and deleting bots that are
     /// kept in storage, and the text box that names a new bot.
     /// </summary>
     [Collection("Game")]

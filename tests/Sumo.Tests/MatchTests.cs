@@ -6,7 +6,7 @@ using Xunit;
 namespace Sumo.Tests
 {
     /// <summary>
-    /// Issue 3's flow: a match set up through the menus' own code, played frame by frame to its
+    /// The multiplayer and match jobs: a match set up through the menus' own code, played frame by frame to its
     /// results, and the rules it rests on (scores, team kills, rankings, bots, pause).
     /// </summary>
     [Collection("Game")]
@@ -197,6 +197,12 @@ namespace Sumo.Tests
             bot.Update();
             Assert.Same(human.Ship, bot.Bot.Target);
             Assert.True(bot.Thrust.X < 0);
+
+            // A middle bot goes for the weakest: a farther, damaged ship over a nearer, healthy one.
+            human.Ship.Health = 30.0f;
+            bot.BotProfile = new BotProfile { Name = "weakest", Intelligence = 0.5f };
+            bot.Update();
+            Assert.Same(human.Ship, bot.Bot.Target);
 
             // A timid bot backs away from a target nearer than it likes, and punches only up close.
             bot.BotProfile = new BotProfile { Name = "timid", Aggression = 0.0f, Agility = 1.0f };

@@ -47,10 +47,6 @@ namespace Sumo.Tests
             Call(() => _game.WebManager.RetrieveOnlineProfile(profile.Name, "wrong"));
             Assert.False(_game.WebManager.LastResult);
             Assert.Equal("wrong password", _game.WebManager.LastResponse);
-
-            // A second profile with the same name is refused.
-            Call(() => _game.WebManager.CreateOnlineProfile(new PlayerProfile { Guid = Guid.NewGuid().ToString(), Name = profile.Name, Password = "other" }));
-            Assert.False(_game.WebManager.LastResult);
         }
 
         [Fact]

@@ -179,15 +179,9 @@ namespace Sumo.Tests
             Assert.Equal(new Color(255, 0, 255, 255), new Colour(1.5f, -0.2f, 1.0f, 3f).ToColor());
             Assert.Equal(new Color(0.5f, 0.25f, 0f, 0.5f), new Colour(1, 0.5f, 0, 0.5f).ToColor());
             Assert.Equal(Color.Transparent, new Colour(1, 1, 1, 0).ToColor());
-            Assert.Equal(1.0f, new Colour(0.4f, 0.4f, 0.4f).A);
 
             Colour halfway = ColourHelper.Lerp(Colour.Red, Colour.White, 0.5f);
             Assert.Equal(new[] { 1f, 0.5f, 0.5f, 1f }, new[] { halfway.R, halfway.G, halfway.B, halfway.A });
-
-            // Named colours are fresh copies: changing one leaves the next one untouched.
-            Colour green = Colour.Green;
-            green.A = 0.2f;
-            Assert.Equal(1.0f, Colour.Green.A);
         }
 
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 namespace Sumo.Tests
 {
     /// <summary>
-    /// Issue 4: the single player menu's missions and medals from the primary profile, the trial's
+    /// The single player and feature locked jobs: the single player menu's missions and medals from the primary profile, the trial's
     /// padlock and locked screen, and a mission's match keeping its kills and medal.
     /// </summary>
     [Collection("Game")]
