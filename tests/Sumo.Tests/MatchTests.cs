@@ -6,8 +6,8 @@ using Xunit;
 namespace Sumo.Tests
 {
     /// <summary>
-    /// The multiplayer and match jobs: a match set up through the menus' own code, played frame by frame to its
-    /// results, and the rules it rests on (scores, team kills, rankings, bots, pause).
+    /// The multiplayer and match jobs: a match set up through the menus' own code, played frame by
+    /// frame to its results, and the rules it rests on (scores, team kills, rankings, bots, pause).
     /// </summary>
     [Collection("Game")]
     public class MatchTests : IDisposable

@@ -5,8 +5,9 @@ using Xunit;
 namespace Sumo.Tests
 {
     /// <summary>
-    /// The single player and feature locked jobs: the single player menu's missions and medals from the primary profile, the trial's
-    /// padlock and locked screen, and a mission's match keeping its kills and medal.
+    /// The single player and feature locked jobs: the single player menu's missions and medals from the
+    /// primary profile, the trial's padlock and locked screen, and a mission's match keeping its kills
+    /// and medal.
     /// </summary>
     [Collection("Game")]
     public class SinglePlayerTests : IDisposable
