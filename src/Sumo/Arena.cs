@@ -128,9 +128,9 @@ namespace Sumo
                 {
                     _arenaTiles[w, h].Depth = 0.0f;
 
-                    // The start shade is taken from the R channel of base and spread. R, G and B
-                    // all get the same value.
-                    float value = RandomHelper.GetFloat( _arenaTilesBaseColour.R - _arenaTilesSpreadColour.R, _arenaTilesBaseColour.R + _arenaTilesSpreadColour.R );
+                    // The start shade is taken from the B channel of base and spread, as the
+                    // blend in Update takes it. R, G and B all get the same value.
+                    float value = RandomHelper.GetFloat( _arenaTilesBaseColour.B - _arenaTilesSpreadColour.B, _arenaTilesBaseColour.B + _arenaTilesSpreadColour.B );
                     _arenaTiles[w, h].Colour.R = value;
                     _arenaTiles[w, h].Colour.G = value;
                     _arenaTiles[w, h].Colour.B = value;
@@ -141,16 +141,17 @@ namespace Sumo
 
                     if( _game.EnvironmentSettings.Bloom > 0 )
                     {
-                        value = RandomHelper.GetFloat( _arenaTilesBaseColour.R - _arenaTilesSpreadColour.R, _arenaTilesBaseColour.R + _arenaTilesSpreadColour.R );
+                        value = RandomHelper.GetFloat( _arenaTilesBaseColour.B - _arenaTilesSpreadColour.B, _arenaTilesBaseColour.B + _arenaTilesSpreadColour.B );
                     }
                     else
                     {
-                        value = RandomHelper.GetFloat( _arenaTilesBaseColour.R - _arenaTilesSpreadColourNoBloom.R, _arenaTilesBaseColour.R + _arenaTilesSpreadColourNoBloom.R );
+                        value = RandomHelper.GetFloat( _arenaTilesBaseColour.B - _arenaTilesSpreadColourNoBloom.B, _arenaTilesBaseColour.B + _arenaTilesSpreadColourNoBloom.B );
                     }
 
                     _arenaTiles[w, h].TargetColour.R = value;
                     _arenaTiles[w, h].TargetColour.G = value;
                     _arenaTiles[w, h].TargetColour.B = value;
+                    _arenaTiles[w, h].TargetColour.A = _arenaTilesBaseColour.A;
 
                     // Each tile starts partway through its blend cycle, so tiles do not all change
                     // colour on the same frame.
@@ -492,9 +493,8 @@ namespace Sumo
                 {
                     i += 1;
                     Actor actor = null;
-                    // Each roll selects one of the powerup kinds listed below. A roll with no
-                    // matching case leaves actor null, and that attempt places nothing.
-                    switch( RandomHelper.GetInt( 0, 8 ) )
+                    // Each roll selects one of the ten powerup kinds listed below.
+                    switch( RandomHelper.GetInt( 0, 9 ) )
                     {
                         case 0:
                             actor = _game.ActorFactory.Create( ActorClass.MachineGunPowerup );

@@ -36,7 +36,7 @@ namespace Sumo
 
         private void LoadFont(String filename)
         {
-            var reader = new XmlTextReader(filename);
+            using var reader = new XmlTextReader(filename);
 
             // No external resolution, so the XML cannot pull in outside resources.
             reader.XmlResolver = null;

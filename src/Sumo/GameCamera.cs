@@ -76,7 +76,7 @@ namespace Sumo
                 {
                     _offset.Z += 0.1f;
                 }
-                else if( _offset.Z > offsetZ + -OffsetThreshold.Z )
+                else if( _offset.Z > offsetZ + OffsetThreshold.Z )
                 {
                     _offset.Z -= 0.1f;
                 }

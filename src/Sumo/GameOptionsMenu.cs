@@ -213,7 +213,7 @@ namespace Sumo
       _punchDamageList.AddOption("half damage");
       _punchDamageList.AddOption("normal damage");
       _punchDamageList.AddOption("double damage");
-      _defaultWeaponList.SelectedIndex = 3;
+      _punchDamageList.SelectedIndex = 3;
 
       teamKillsLabel.Position = new Vector2(-0.5f, -3f);
       teamKillsLabel.Text = "team kills";
@@ -234,7 +234,7 @@ namespace Sumo
       // Index 1 means team kills are on; SaveOptions compares against 1.
       _teamKillsList.AddOption("no");
       _teamKillsList.AddOption("yes");
-      _defaultWeaponList.SelectedIndex = 0;
+      _teamKillsList.SelectedIndex = 0;
 
       playButton.Position = new Vector2(0f, -5f);
       playButton.Text = "play";

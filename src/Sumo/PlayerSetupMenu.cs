@@ -271,6 +271,7 @@ namespace Sumo
             _shipLists[1].SetSelectedItemByText( _game.EnvironmentSettings.GameOptions.Ship2 );
             _shipLists[2].SetSelectedItemByText( _game.EnvironmentSettings.GameOptions.Ship3 );
             _shipLists[3].SetSelectedItemByText( _game.EnvironmentSettings.GameOptions.Ship4 );
+            _shipImage.TextureInfo = GetShipTextureInfo( 0 );
         }
 
         /// <summary>

@@ -131,7 +131,7 @@ namespace Sumo
         }
 
         /// <summary>
-        /// Scales between 0.9 and 1.1; phase advances 0.2 radians per update, and wrapping at 360
+        /// Scales between 0.9 and 1.1; phase advances 0.2 radians per update, and wrapping at 2π
         /// keeps it bounded.
         /// </summary>
         private void Pulsate()
@@ -142,9 +142,9 @@ namespace Sumo
 
             _phase += rateOfChange;
 
-            if(_phase > 360.0f)
+            if(_phase > MathHelper.TwoPi)
             {
-                _phase -= 360.0f;
+                _phase -= MathHelper.TwoPi;
             }
 
             var t = 1 + (Single)Math.Sin(_phase) * amplitude;

@@ -24,7 +24,7 @@ namespace Sumo
 
         private Effect _effect;
 
-        private Matrix _worldMatrix;
+        private Matrix _worldMatrix = Matrix.Identity;
         private Matrix _viewMatrix;
         private Matrix _projectionMatrix;
 
@@ -141,6 +141,9 @@ namespace Sumo
         {
             _effect.GraphicsDevice.BlendState = BlendState.AlphaBlend;
             ((BasicEffect)_effect).TextureEnabled = false;
+            ((BasicEffect)_effect).World = _worldMatrix;
+            ((BasicEffect)_effect).View = _viewMatrix;
+            ((BasicEffect)_effect).Projection = _projectionMatrix;
 
             for (int i = 0; i < _effect.CurrentTechnique.Passes.Count; i++)
             {

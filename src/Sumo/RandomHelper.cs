@@ -4,7 +4,8 @@ using Microsoft.Xna.Framework;
 namespace Sumo
 {
     /// <summary>
-    /// Random numbers from one shared generator. Ranges include min and exclude max.
+    /// Random numbers from one shared generator. Float ranges include min and exclude max; whole
+    /// number ranges include both, so GetInt(0, count - 1) can give any index of a list.
     /// </summary>
     public static class RandomHelper
     {
@@ -30,7 +31,7 @@ namespace Sumo
         /// </summary>
         public static int GetInt(int min, int max)
         {
-            return max > min ? _random.Next(min, max) : min;
+            return max > min ? _random.Next(min, max + 1) : min;
         }
 
         public static Vector2 GetVector(Vector2 min, Vector2 max)

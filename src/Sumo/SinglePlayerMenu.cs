@@ -504,11 +504,11 @@ namespace Sumo
 
         /// <summary>
         /// Changing difficulty keeps the same mission index but switches to that difficulty's
-        /// mission, so the medal targets and kill comparison are recomputed; the rest of the
-        /// mission details are not refreshed here.
+        /// mission, so its details, medal targets and kill comparison are shown again.
         /// </summary>
         private void DifficultyListValueChanged(object sender, EventArgs e)
         {
+            DisplayCurrentMissionDetails();
             Mission mission = _game.MissionManager.GetMissions((Difficulty)_difficultyList.SelectedIndex)[_missionList.SelectedIndex];
             _goldKillsLabel.Text = mission.GoldMedal.ToString();
             _silverKillsLabel.Text = mission.SilverMedal.ToString();

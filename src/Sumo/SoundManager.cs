@@ -84,23 +84,17 @@ namespace Sumo
         {
             if (soundEffectInfo.Gain != 1f || soundEffectInfo.Pitch != 0f)
             {
-                SoundEffectInstance instance = soundEffectInfo.SoundEffect.CreateInstance();
-                instance.Pitch = soundEffectInfo.Pitch;
-                instance.Volume = soundEffectInfo.Gain;
-                instance.Play();
+                soundEffectInfo.SoundEffect.Play(soundEffectInfo.Gain * this.SfxVolume, soundEffectInfo.Pitch, 0f);
             }
             else
             {
-                soundEffectInfo.SoundEffect.Play();
+                soundEffectInfo.SoundEffect.Play(this.SfxVolume, 0f, 0f);
             }
         }
 
         public void PlaySound(SoundEffectInfo soundEffectInfo, float gain, float pitch)
         {
-            SoundEffectInstance instance = soundEffectInfo.SoundEffect.CreateInstance();
-            instance.Pitch = pitch;
-            instance.Volume = gain;
-            instance.Play();
+            soundEffectInfo.SoundEffect.Play(gain * this.SfxVolume, pitch, 0f);
         }
 
         public void PlayMusic(String name)
@@ -109,6 +103,8 @@ namespace Sumo
             {
                 if (_music.State != SoundState.Stopped)
                     _music.Stop();
+                _music.Dispose();
+                _music = null;
             }
 
             if (!_musicStore.ContainsKey(name))

@@ -446,9 +446,9 @@ namespace Sumo
             if (_currentCharIndex >= MaxLength)
                 return;
 
-            // At the append position a space is added first so there is a character to cycle. The
-            // first step up turns it into 'A'.
-            if (_currentCharIndex > _text.Length - 1)
+            // At or past the append position spaces are added first so there is a character to
+            // cycle. The first step up turns it into 'A'.
+            while (_currentCharIndex > _text.Length - 1)
                 _text += " ";
 
             char[] newChars = _text.ToCharArray();

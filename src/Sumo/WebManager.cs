@@ -35,6 +35,7 @@ namespace Sumo
         private int _timer;
         private bool _lastResult = false;
         private string _lastOnlineResponse = String.Empty;
+        private readonly object _requestLock = new object();
 
         public WebManager(SumoGame game)
         {
@@ -59,17 +60,21 @@ namespace Sumo
 
         public void Update()
         {
-            if (Busy)
+            lock (_requestLock)
             {
-                _timer += _game.TargetElapsedTime.Milliseconds;
-                
-                if (_timer >= _timeout)
+                if (Busy)
                 {
-                    _webRequest.Abort();
-                    _timer = 0;
-                    _lastOnlineResponse = "the request timed out";
-                    _lastResult = false;
-                    EndRequest();
+                    _timer += _game.TargetElapsedTime.Milliseconds;
+
+                    if (_timer >= _timeout)
+                    {
+                        _webRequest.Abort();
+                        _webRequest = null;
+                        _timer = 0;
+                        _lastOnlineResponse = "the request timed out";
+                        _lastResult = false;
+                        EndRequest();
+                    }
                 }
             }
         }
@@ -85,9 +90,9 @@ namespace Sumo
             _requestString.Append("?guid=");
             _requestString.Append(profile.Guid);
             _requestString.Append("&name=");
-            _requestString.Append(profile.Name);
+            _requestString.Append(WebUtility.UrlEncode(profile.Name));
             _requestString.Append("&pwd=");
-            _requestString.Append(profile.Password);
+            _requestString.Append(WebUtility.UrlEncode(profile.Password));
 
             _webRequest = (HttpWebRequest)WebRequest.Create(_requestString.ToString());
 
@@ -106,9 +111,9 @@ namespace Sumo
             StringBuilder _requestString = new StringBuilder();
             _requestString.Append("http://www.game-scores.example/retrieve_profile.php");
             _requestString.Append("?name=");
-            _requestString.Append(name);
+            _requestString.Append(WebUtility.UrlEncode(name));
             _requestString.Append("&pwd=");
-            _requestString.Append(password);
+            _requestString.Append(WebUtility.UrlEncode(password));
 
             _webRequest = (HttpWebRequest)WebRequest.Create(_requestString.ToString());
 
@@ -143,13 +148,13 @@ namespace Sumo
             _requestString.Append("&kills=");
             _requestString.Append(kills);
             _requestString.Append("&name=");
-            _requestString.Append(name);
+            _requestString.Append(WebUtility.UrlEncode(name));
             _requestString.Append("&deaths=");
             _requestString.Append(deaths);
             _requestString.Append("&key=");
-            _requestString.Append(key);
+            _requestString.Append(WebUtility.UrlEncode(key));
             _requestString.Append("&mission_pak=");
-            _requestString.Append(_game.EnvironmentSettings.GameOptions.MissionName);
+            _requestString.Append(WebUtility.UrlEncode(_game.EnvironmentSettings.GameOptions.MissionName));
             _requestString.Append("&platform=windows");
 
             _webRequest = (HttpWebRequest)WebRequest.Create(_requestString.ToString());
@@ -171,7 +176,7 @@ namespace Sumo
             _requestString.Append("?game=Sumo");
             _requestString.Append("&score_table=0");
             _requestString.Append("&mission_pak=");
-            _requestString.Append(missionName);
+            _requestString.Append(WebUtility.UrlEncode(missionName));
             _requestString.Append("&page_entries=5");
             _requestString.Append("&page=");
             _requestString.Append(page);
@@ -206,9 +211,20 @@ namespace Sumo
             }
             catch (System.Exception ex)
             {
-                _lastResult = false;
-                _lastOnlineResponse = ex.Message;
-                EndRequest();
+                // An error status comes with a response of its own, which holds the connection.
+                (ex as WebException)?.Response?.Close();
+
+                // Only the current request sets the result: one that timed out, or that a newer
+                // request replaced, is left alone.
+                lock (_requestLock)
+                {
+                    if (myHttpWebRequest == _webRequest)
+                    {
+                        _lastResult = false;
+                        _lastOnlineResponse = ex.Message;
+                        EndRequest();
+                    }
+                }
             }
 
         }
@@ -237,33 +253,46 @@ namespace Sumo
                 else
                 {
                     string result = myRequestState.requestData.ToString();
-                
-                    if (result == string.Empty)
+
+                    lock (_requestLock)
                     {
-                        _lastResult = true;
-                        _lastOnlineResponse = result;
+                        if (myRequestState.request == _webRequest)
+                        {
+                            if (result == string.Empty)
+                            {
+                                _lastResult = true;
+                                _lastOnlineResponse = result;
+                            }
+                            else if (result.StartsWith("OK:"))
+                            {
+                                _lastResult = true;
+                                _lastOnlineResponse = result.Substring(3);
+                            }
+                            else
+                            {
+                                _lastOnlineResponse = result;
+                            }
+
+                            EndRequest();
+                        }
                     }
-                    else if (result.StartsWith("OK:"))
-                    {
-                        _lastResult = true;
-                        _lastOnlineResponse = result.Substring(3);
-                    }
-                    else
-                    {
-                        _lastOnlineResponse = result;
-                    }
-                    
+
                     responseStream.Close();
                     myRequestState.response.Close();
-                    EndRequest();
                 }
             }
             catch (System.Exception ex)
             {
-                _lastOnlineResponse = ex.Message;
+                lock (_requestLock)
+                {
+                    if (myRequestState.request == _webRequest)
+                    {
+                        _lastOnlineResponse = ex.Message;
+                        EndRequest();
+                    }
+                }
                 responseStream.Close();
                 myRequestState.response.Close();
-                EndRequest();
             }
         }
 

@@ -34,13 +34,14 @@ namespace Sumo.Tests
         public void CreateAndRetrieveProfile()
         {
             StartServer();
-            var profile = new PlayerProfile { Guid = Guid.NewGuid().ToString(), Name = "tester" + Environment.TickCount % 100000, Password = "secret" };
+            // Names and passwords reach the server whole, spaces and '&' included.
+            var profile = new PlayerProfile { Guid = Guid.NewGuid().ToString(), Name = "ann & bob " + Environment.TickCount % 100000, Password = "se&cret" };
 
             Call(() => _game.WebManager.CreateOnlineProfile(profile));
             Assert.True(_game.WebManager.LastResult);
             Assert.Equal(profile.Guid, _game.WebManager.LastResponse);
 
-            Call(() => _game.WebManager.RetrieveOnlineProfile(profile.Name, "secret"));
+            Call(() => _game.WebManager.RetrieveOnlineProfile(profile.Name, "se&cret"));
             Assert.True(_game.WebManager.LastResult);
             Assert.Equal(profile.Guid + "|" + profile.Name, _game.WebManager.LastResponse);
 

@@ -255,6 +255,32 @@ namespace Sumo.Tests
         }
 
         [Fact]
+        public void TheArenaSpawnsEveryKindOfPowerupAndShadesItsFloorTiles()
+        {
+            StartMatch(0);
+            Scene.RemoveAllActors();
+            Rules.SpawnPowerups = 1;
+            Rules.MaxPowerups = 8;
+            var kinds = new HashSet<ActorClass>();
+            for (int round = 0; round < 30; round++)
+            {
+                // A new clock spawns powerups on its first tick.
+                Scene.Arena.Initialise();
+                Scene.Arena.Update();
+                kinds.UnionWith(Scene.Actors.Where(a => a.ActorType == ActorType.Powerup).Select(a => a.ActorClass));
+                Scene.RemoveAllActors();
+            }
+            Assert.Equal(10, kinds.Count);
+
+            // Tiles start in the base shade, 0.1 give or take the spread, not black.
+            var arena = new Arena(_game);
+            arena.Initialise();
+            object tile = GameFixture.Field<Array>(arena, "_arenaTiles").GetValue(0, 0);
+            Colour shade = (Colour)tile.GetType().GetField("Colour").GetValue(tile);
+            Assert.InRange(shade.B, 0.05f, 0.15f);
+        }
+
+        [Fact]
         public void WallsBounceShipsOrExplodeThemCreditingTheLastHitterAndShipsRespawn()
         {
             Ship[] ships = StartMatch(0, 1);
@@ -440,6 +466,9 @@ namespace Sumo.Tests
             Assert.Equal(9.0f, eye.X, 0);
             Assert.Equal(4.0f, eye.Y, 0);
             Assert.True(eye.Z < CameraManager.Distance);
+            // Within its dead zone the zoom rests.
+            _f.Step(1);
+            Assert.Equal(eye, Matrix.Invert(_game.ViewMatrix).Translation);
 
             _game.EnvironmentSettings.DynamicCamera = false;
             _f.Step(1);
