@@ -509,12 +509,6 @@ namespace Sumo
         private void DifficultyListValueChanged(object sender, EventArgs e)
         {
             DisplayCurrentMissionDetails();
-            Mission mission = _game.MissionManager.GetMissions((Difficulty)_difficultyList.SelectedIndex)[_missionList.SelectedIndex];
-            _goldKillsLabel.Text = mission.GoldMedal.ToString();
-            _silverKillsLabel.Text = mission.SilverMedal.ToString();
-            _bronzeKillsLabel.Text = mission.BronzeMedal.ToString();
-
-            CompareMedals(mission);
         }
 
         private void MissionListValueChanged(object sender, EventArgs e)

@@ -82,14 +82,7 @@ namespace Sumo
 
         public void PlaySound(SoundEffectInfo soundEffectInfo)
         {
-            if (soundEffectInfo.Gain != 1f || soundEffectInfo.Pitch != 0f)
-            {
-                soundEffectInfo.SoundEffect.Play(soundEffectInfo.Gain * this.SfxVolume, soundEffectInfo.Pitch, 0f);
-            }
-            else
-            {
-                soundEffectInfo.SoundEffect.Play(this.SfxVolume, 0f, 0f);
-            }
+            PlaySound(soundEffectInfo, soundEffectInfo.Gain, soundEffectInfo.Pitch);
         }
 
         public void PlaySound(SoundEffectInfo soundEffectInfo, float gain, float pitch)
