@@ -64,7 +64,7 @@ namespace Sumo
 
             if(String.IsNullOrEmpty(PlayerName) == false)
             {
-                worldSpriteBatch.DrawString(Font, Position, new Vector2(0.8f), PlayerName, TextAlign.Centre, color, global::Sumo.RenderState.Transparent);
+                worldSpriteBatch.DrawString(Font, Position, new Vector2(0.8f), PlayerName, TextAlign.Centre, color, RenderState.Transparent);
             }
         }
     }

@@ -122,7 +122,7 @@ namespace Sumo
             }
 
             // Assumes the collider is a Ship.
-            Ship ship = (Ship)(object)collider;
+            Ship ship = (Ship)collider;
             if (ship.ImmuneTicks > 0)
             {
                 return;

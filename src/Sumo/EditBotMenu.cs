@@ -28,7 +28,7 @@ namespace Sumo
             : base(game, title)
         {
             // Shows the bot's name; filled in when the menu is shown.
-            _nameLabel = new LabelControl(_game) { Position = new Vector2(-0, 6), Font = _bitmapFont, FontSize = Menu.FontSize, Tint = Menu.CaptionColour, TextAlign = TextAlign.Centre };
+            _nameLabel = new LabelControl(_game) { Position = new Vector2(0, 6), Font = _bitmapFont, FontSize = Menu.FontSize, Tint = Menu.CaptionColour, TextAlign = TextAlign.Centre };
 
             var accuracyLabel = new LabelControl(_game) { Position = new Vector2(-0.5f, 5), Text = "accuracy", Font = _bitmapFont, FontSize = Menu.FontSize, Tint = Menu.StandardColour, TextAlign = TextAlign.CentreRight };
 

@@ -80,7 +80,7 @@ namespace Sumo
                     // px at 32 px per tile is 0.5.
                     var paddingLeft = ConversionHelper.ToFloat(reader.GetAttribute("PaddingLeft")) / pixelsPerTile;
 
-                    var width = (Single)ConversionHelper.ToInt(reader.GetAttribute("Width")) / pixelsPerTile;
+                    var width = ConversionHelper.ToInt(reader.GetAttribute("Width")) / pixelsPerTile;
 
                     characterMetrics.Add(new BitmapCharacterMetrics(paddingLeft, width));
 

@@ -26,7 +26,7 @@ namespace Sumo
         {
             get
             {
-                return global::Sumo.ActorClass.PositionLabel;
+                return ActorClass.PositionLabel;
             }
         }
 
@@ -168,7 +168,7 @@ namespace Sumo
 
             var t = (Single)Math.Sin(_strobe);
 
-            _tint = ColourHelper.Lerp(_game.GetPlayer(_playerId).Ship.Tint, global::Sumo.Colour.White, t);
+            _tint = ColourHelper.Lerp(_game.GetPlayer(_playerId).Ship.Tint, Colour.White, t);
         }
     }
 }

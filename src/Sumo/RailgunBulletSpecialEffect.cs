@@ -29,7 +29,7 @@ namespace Sumo
         {
             get
             {
-                return global::Sumo.ActorClass.RailgunBulletSpecialEffect;
+                return ActorClass.RailgunBulletSpecialEffect;
             }
         }
 
