@@ -155,7 +155,7 @@ namespace Sumo
 
                     // Each tile starts partway through its blend cycle, so tiles do not all change
                     // colour on the same frame.
-                    _arenaTiles[w, h].Tick = RandomHelper.GetInt( 0, 60 );
+                    _arenaTiles[w, h].Tick = RandomHelper.GetInt( 0, ArenaTile.MaxTick );
 
                     _arenaTiles[w, h].ColourDelta = _arenaTiles[w, h].TargetColour - _arenaTiles[w, h].Colour;
                 }
@@ -470,7 +470,7 @@ namespace Sumo
                         {
                             // Each frame adds one 60th of the start-to-target difference, so the
                             // tile reaches its target colour when Tick passes MaxTick.
-                            _arenaTiles[w, h].Colour = _arenaTiles[w, h].Colour + (_arenaTiles[w, h].ColourDelta / 60.0f);
+                            _arenaTiles[w, h].Colour = _arenaTiles[w, h].Colour + (_arenaTiles[w, h].ColourDelta / ArenaTile.MaxTick);
                         }
                     }
                 }

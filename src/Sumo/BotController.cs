@@ -89,7 +89,7 @@ namespace Sumo
 
                 float value = -Vector2.Distance( position, actor.Position );
                 if( intelligence >= 2.0f / 3.0f )
-                    value -= (owner.Team != null ? owner.Team.Ranking : 4) * 1000.0f;
+                    value -= (owner.Team != null ? owner.Team.Ranking : TeamManager.MaxPlayers) * 1000.0f;
                 else if( intelligence >= 1.0f / 3.0f )
                     value -= Strength( actor ) * 1000.0f;
 

@@ -341,7 +341,7 @@ namespace Sumo
 
             // Total players are capped at four. Examples: 0 humans give options 2 to 4, 1 human
             // gives 1 to 3, and 3 humans give 0 to 1.
-            int maxValue = 4 - _game.EnvironmentSettings.GameOptions.HumanCount;
+            int maxValue = TeamManager.MaxPlayers - _game.EnvironmentSettings.GameOptions.HumanCount;
             for( int i = minValue; i <= maxValue; ++i )
             {
                 _botCountList.AddOption( i );
@@ -384,10 +384,10 @@ namespace Sumo
         void ShowBotProfileLists()
         {
             // The chosen count decides visibility: list i is shown only when i is below the count.
-            int maxPlayerCount = Convert.ToInt32( _botCountList.SelectedText );
+            int botCount = Convert.ToInt32( _botCountList.SelectedText );
             for( int i = 0; i < MaxBots; ++i )
             {
-                _botProfileList[i].Visible = i < maxPlayerCount;
+                _botProfileList[i].Visible = i < botCount;
             }
         }
 

@@ -60,15 +60,15 @@ namespace Sumo
                 float distanceY = ( _cameraManager.Game.Scene.MaxActorPosition.Y - _cameraManager.Game.Scene.MinActorPosition.Y );
 
                 float arenaSize = _cameraManager.Game.EnvironmentSettings.GameOptions.GameRules.ArenaSize;
-                float width = MathHelper.Lerp( 13.0f, 16.0f, arenaSize );
-                float height = MathHelper.Lerp( 8.5f, 10.0f, arenaSize );
-                float halfVisibleWidth = ( width - 1.0f ) * 2.0f;
-                float halfVisibleHeight = ( height - 1.0f ) * 2.0f;
-                // Example: arenaSize 0 gives width 13 and a divisor of 24. Ships 12 apart give a
-                // ratio of 0.5, so the desired offset is 5. Zero spread gives 10. Lerp does not
+                float halfWidth = MathHelper.Lerp( 13.0f, 16.0f, arenaSize );
+                float halfHeight = MathHelper.Lerp( 8.5f, 10.0f, arenaSize );
+                float visibleWidth = ( halfWidth - 1.0f ) * 2.0f;
+                float visibleHeight = ( halfHeight - 1.0f ) * 2.0f;
+                // Example: arenaSize 0 gives a half-width of 13 and a divisor of 24. Ships 12 apart
+                // give a ratio of 0.5, so the desired offset is 5. Zero spread gives 10. Lerp does not
                 // clamp, so a spread above 24 goes below zero.
-                float desiredOffsetX = MathHelper.Lerp( 10.0f, 0.0f, distanceX / halfVisibleWidth );
-                float desiredOffsetY = MathHelper.Lerp( 10.0f, 0.0f, distanceY / halfVisibleHeight );
+                float desiredOffsetX = MathHelper.Lerp( 10.0f, 0.0f, distanceX / visibleWidth );
+                float desiredOffsetY = MathHelper.Lerp( 10.0f, 0.0f, distanceY / visibleHeight );
 
                 // The smaller value wins, so the axis that needs more room decides the zoom.
                 float offsetZ = MathHelper.Min( desiredOffsetX, desiredOffsetY );

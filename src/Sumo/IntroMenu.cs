@@ -45,7 +45,7 @@ namespace Sumo
             u = new ImageControl(_game);
             m = new ImageControl(_game);
             o = new ImageControl(_game);
-            TextButtonControl _startButton = new TextButtonControl(_game);
+            TextButtonControl startButton = new TextButtonControl(_game);
             #region Sumo control
             _sumoImage.Size = new Vector2(27, 11);
             _sumoImage.TextureInfo = _game.TextureManager.GetTextureInfo("SumoLogo");
@@ -70,15 +70,15 @@ namespace Sumo
             versionControl.Text = "version 1.12";
             #endregion
             #region Start button
-            _startButton.Position = new Vector2(0.0f, -6.0f);
-            _startButton.Text = "press start";
-            _startButton.Click += new EventHandler(StartButtonClick);
-            _startButton.Font = _bitmapFont;
-            _startButton.FontSize = FontSize * 2;
-            _startButton.Tint = StandardColour;
-            _startButton.TextAlign = TextAlign.Centre;
-            _startButton.HelpText = "press start to play sumo";
-            _startButton.StartToSelect = true;
+            startButton.Position = new Vector2(0.0f, -6.0f);
+            startButton.Text = "press start";
+            startButton.Click += new EventHandler(StartButtonClick);
+            startButton.Font = _bitmapFont;
+            startButton.FontSize = FontSize * 2;
+            startButton.Tint = StandardColour;
+            startButton.TextAlign = TextAlign.Centre;
+            startButton.HelpText = "press start to play sumo";
+            startButton.StartToSelect = true;
             #endregion
             #region S control
             s.Size = new Vector2(16, 16);
@@ -124,7 +124,7 @@ namespace Sumo
             AddControl(o, -1);
             AddControl(_sumoImage, -1);
             AddControl(versionControl, -1);
-            AddControl(_startButton, 0);
+            AddControl(startButton, 0);
         }
 
         /// <summary>

@@ -15,15 +15,15 @@ namespace Sumo
         public TextureInfo TextureInfo;
 
         /// <summary>
-        /// _value is the fade factor, from 0 to 1, applied to alpha when drawing.
+        /// The fade factor, from 0 to 1, applied to alpha when drawing.
         /// </summary>
-        private float _value;
+        private float _fade;
         private MedalGainedState _state;
 
         public MedalGainedControl(SumoGame game)
             : base(game)
         {
-            // Starts dormant with _value at 0, so nothing is drawn until Show is called.
+            // Starts dormant with _fade at 0, so nothing is drawn until Show is called.
             ChangeState(DormantState);
         }
 
@@ -43,7 +43,7 @@ namespace Sumo
             Colour tint = Tint;
             // Final alpha combines the tint, the menu overlay opacity and the fade factor. The
             // draw is skipped when the result is 0.
-            tint.A *= Overlay.Opacity * _value;
+            tint.A *= Overlay.Opacity * _fade;
             if (tint.A <= 0.0f)
                 return;
 
@@ -95,7 +95,7 @@ namespace Sumo
         {
             public override void Initialise(MedalGainedControl medalGainedControl)
             {
-                medalGainedControl._value = 0.0f;
+                medalGainedControl._fade = 0.0f;
             }
 
             public override void Update(MedalGainedControl medalGainedControl)
@@ -117,7 +117,7 @@ namespace Sumo
                 _timer--;
                 // The fade-in lerps from 1 toward 0 by timer/10, so the value rises in steps of
                 // 0.1 and reaches 1 after 10 updates. For example, a timer of 7 gives 0.3.
-                medalGainedControl._value = MathHelper.Lerp(1.0f, 0.0f, (float)_timer / _maxTimer);
+                medalGainedControl._fade = MathHelper.Lerp(1.0f, 0.0f, (float)_timer / _maxTimer);
                 if (_timer == 0)
                     medalGainedControl.ChangeState(medalGainedControl.VisibleState);
             }
@@ -130,7 +130,7 @@ namespace Sumo
             public override void Initialise(MedalGainedControl medalGainedControl)
             {
                 // Holds at full alpha for 60 updates.
-                medalGainedControl._value = 1.0f;
+                medalGainedControl._fade = 1.0f;
                 _timer = _maxTimer;
             }
 
@@ -156,7 +156,7 @@ namespace Sumo
                 _timer--;
                 // The fade-out runs over 60 updates. For example, a timer of 30 gives 0.5, and a
                 // timer of 0 gives 0 just before the control returns to Dormant.
-                medalGainedControl._value = MathHelper.Lerp(0.0f, 1.0f, (float)_timer / _maxTimer);
+                medalGainedControl._fade = MathHelper.Lerp(0.0f, 1.0f, (float)_timer / _maxTimer);
                 if (_timer == 0)
                     medalGainedControl.ChangeState(medalGainedControl.DormantState);
             }

@@ -38,7 +38,7 @@ namespace Sumo
 
         protected override void OnAddedToManager()
         {
-            _nameTextBox.ResetTest();
+            _nameTextBox.ResetText();
             _messageLabel.Text = String.Empty;
         }
 

@@ -117,7 +117,7 @@ namespace Sumo
         }
 
         /// <summary>
-        /// Text
+        /// Text alignment
         /// </summary>
         public TextAlign TextAlign
         {
@@ -315,21 +315,21 @@ namespace Sumo
 
             InputMode = TextInputMode.Edit;
 
-            // This is the width of the whole box, not one cell. For example, at 6.375 wide with
-            // the mouse 3.2 in, the fraction is about 0.502, and 0.502 * 12 gives index 6.
-            float cellWidth = _maxLength*(_fontSize.X + 0.03125f);
+            // For example, at 6.375 wide with the mouse 3.2 in, the fraction is about 0.502, and
+            // 0.502 * 12 gives index 6.
+            float boxWidth = _maxLength*(_fontSize.X + 0.03125f);
             float mouseOffset = _game.MenuManager.MousePosition.X - Position.X;
-            float cellCentreOffset = MathHelper.Clamp(mouseOffset/cellWidth, 0, 1);
+            float boxFraction = MathHelper.Clamp(mouseOffset/boxWidth, 0, 1);
 
             // Isolate left hand cell
-            if (cellCentreOffset < 0.05f)
-                cellCentreOffset = 0f;
+            if (boxFraction < 0.05f)
+                boxFraction = 0f;
 
             // Increase or decrease the value, depending on new value vs old value
             var oldValue = _currentCharIndex;
             // Truncation picks the cell under the mouse. The clamp keeps the cursor no further
             // than the append position, so with 4 characters an index of 6 becomes 4.
-            _currentCharIndex = (int)MathHelper.Clamp(cellCentreOffset * MaxLength, 0, _text.Length);
+            _currentCharIndex = (int)MathHelper.Clamp(boxFraction * MaxLength, 0, _text.Length);
 
             // Events are raised only when the index actually moves, so clicking the current cell
             // raises nothing.
@@ -431,13 +431,13 @@ namespace Sumo
             worldSpriteBatch.DrawString(_bitmapFont, RelativePosition, _fontSize, _text, _textAlign, quadColour.ToColor(), RenderState);
         }
 
-        // Reset the edit text for tests
-        public void ResetTest()
+        // Reset the edit text
+        public void ResetText()
         {
             // The cursor is zeroed with the text so it cannot point past the end of the empty
             // string.
             _currentCharIndex = 0;
-            _text = "";
+            _text = DefaultText;
         }
 
         private void CycleLetter(bool cycleUp)
