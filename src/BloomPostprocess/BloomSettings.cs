@@ -8,9 +8,6 @@ namespace BloomPostprocess
     {
         #region Fields
 
-        /// <summary>
-        /// All fields are readonly, so a preset cannot change after it is built.
-        /// </summary>
         public readonly string Name;
 
         public readonly float BloomThreshold;

@@ -1,8 +1,5 @@
 namespace Sumo
 {
-    /// <summary>
-    /// Values are implicit and numbered from 0 in declaration order, so reordering changes them.
-    /// </summary>
     public enum AchievementType
     {       
         CompleteLevel5,

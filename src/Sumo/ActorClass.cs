@@ -1,8 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Identifies each concrete actor kind. Members have no explicit values, so inserting or
-    /// reordering changes the numbers of every later member and of anything stored by number.
+    /// Identifies each concrete actor kind.
     /// </summary>
     public enum ActorClass
     {

@@ -1,8 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Menu transition style chosen in settings; Off is the first member, so it is the default
-    /// value.
+    /// Menu transition style chosen in settings.
     /// </summary>
     public enum AnimateMenus
     {

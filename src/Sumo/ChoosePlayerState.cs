@@ -3,7 +3,7 @@ using Microsoft.Xna.Framework.GamerServices;
 namespace Sumo
 {
     /// <summary>
-    /// Join state of a player slot; the first member is the default value.
+    /// Join state of a player slot.
     /// </summary>
     public enum ChoosePlayerState
     {

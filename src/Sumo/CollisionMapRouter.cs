@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework;
 namespace Sumo
 {
     /// <summary>
-    /// Result of matching a collision pair; NoMatch is zero, so a default value reads as no match.
+    /// Result of matching a collision pair.
     /// </summary>
     public enum CollisionMapRouter
     {

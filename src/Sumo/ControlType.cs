@@ -1,7 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Input device a player uses; Unknown is the default value.
+    /// Input device a player uses.
     /// </summary>
     public enum ControlType
     {

@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework;
 namespace Sumo
 {
     /// <summary>
-    /// Input for one player in one frame. A default value has all axes zero and all buttons up.
+    /// Input for one player in one frame.
     /// </summary>
     public struct GameInput
     {

@@ -1,7 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Match rules; PointsBattle is zero and therefore the default value.
+    /// Match rules.
     /// </summary>
     public enum GameMode
     {

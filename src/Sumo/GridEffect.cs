@@ -1,7 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Arena grid display setting; Off is zero and therefore the default.
+    /// Arena grid display setting.
     /// </summary>
     public enum GridEffect
     {

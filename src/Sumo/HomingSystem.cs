@@ -4,7 +4,7 @@ using System;
 namespace Sumo
 {
     /// <summary>
-    /// A static class held homing functionality.
+    /// A static class holding homing functionality.
     /// </summary>
     public static class HomingSystem
     {

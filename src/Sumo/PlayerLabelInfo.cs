@@ -1,7 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Label shown by a player; None is zero and therefore the default value.
+    /// Label shown by a player.
     /// </summary>
     public enum PlayerLabelInfo
     {

@@ -1,7 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Whether random numbers are deterministic; Deterministic is zero and therefore the default.
+    /// Whether random numbers are deterministic.
     /// </summary>
     public enum RandomMode
     {

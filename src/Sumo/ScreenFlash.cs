@@ -26,8 +26,6 @@ namespace Sumo
         /// <param name="colourDelta">The amount to fade the colour between frames.</param>
         public ScreenFlash( Colour colour, int duration, Colour colourDelta )
         {
-            // Values are stored as given. Duration counts frames, so the flash length follows the
-            // frame rate. ColourDelta is the per-frame change.
             Colour = colour;
             Duration = duration;
             ColourDelta = colourDelta;

@@ -1,7 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Shockwave effect switch; Off is zero and therefore the default.
+    /// Shockwave effect switch.
     /// </summary>
     public enum ShockwaveType
     {

@@ -556,9 +556,6 @@ namespace Sumo
             // silver 10, gold 15, only bronze is lit.
             if (playerKills >= mission.BronzeMedal)
             {
-                // Tint is written through its A field in place; this changes the image's own tint
-                // only if Tint is a field or a reference type, not a property returning a copied
-                // struct.
                 _bronzeMedalImage.Tint.A = 1.0f;
             }
             else

@@ -157,7 +157,7 @@ namespace Sumo
     /// <summary>
     /// Does the work when the back action is invoked
     /// </summary>
-    /// <returns>True (there is no return to a previous menu)</returns>
+    /// <returns>True: back was handled</returns>
     protected override bool OnBack()
     {
       var change = false;

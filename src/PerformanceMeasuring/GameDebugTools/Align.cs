@@ -52,8 +52,7 @@ namespace PerformanceMeasuring.GameDebugTools
 		TopRight = Top | Right,
 
 		/// <summary>
-		/// Combined values OR one horizontal bit with one vertical bit. For example, TopCenter is 8
-		/// | 4 = 12.
+		/// Aligns to top and center.
 		/// </summary>
 		TopCenter = Top | HorizontalCenter,
 
@@ -67,8 +66,7 @@ namespace PerformanceMeasuring.GameDebugTools
 		BottomCenter = Bottom | HorizontalCenter,
 
 		/// <summary>
-		/// Centre-row values use the vertical centre bit: CenterLeft is 1 | 32 = 33, and Center is
-		/// 4 | 32 = 36.
+		/// Aligns to center and left.
 		/// </summary>
 		CenterLeft = Left | VerticalCenter,
 

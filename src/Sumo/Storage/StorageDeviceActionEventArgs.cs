@@ -8,10 +8,6 @@ namespace Sumo.Storage
     /// </summary>
     public class StorageDeviceActionEventArgs : EventArgs
     {
-        /// <summary>
-        /// Both fields are readonly, so handlers see the container and dialog action fixed at
-        /// construction.
-        /// </summary>
         public readonly StorageContainer StorageContainer;
         public readonly DialogAction DialogAction;
 

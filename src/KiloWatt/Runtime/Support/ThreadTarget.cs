@@ -1,8 +1,5 @@
 namespace KiloWatt.Runtime.Support
 {
-    /// <summary>
-    /// Values are fixed explicitly from 0 to 7, so renaming members leaves them unchanged.
-    /// </summary>
     public enum ThreadTarget
     {
         Core1Thread3    = 0,

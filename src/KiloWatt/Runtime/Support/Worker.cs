@@ -45,8 +45,6 @@ namespace KiloWatt.Runtime.Support
         /// </summary>
         internal Worker(TaskFunction function, TaskComplete completion)
         {
-            // Error starts null, meaning no failure is recorded yet. The constructor sets neither
-            // Context nor Next, so both stay null until assigned elsewhere.
             Function = function;
             Completion = completion;
             Error = null;
