@@ -1,8 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Identifies each menu screen. Values are implicit and alphabetical, so a new member shifts
-    /// the numbers of all later ones.
+    /// Identifies each menu screen.
     /// </summary>
     public enum MenuType
     {

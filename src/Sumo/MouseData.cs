@@ -1,8 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Both fields are private with no members to read them, so code outside the struct cannot use
-    /// them.
+    /// A mouse position, X and Y.
     /// </summary>
     public struct MouseData
     {

@@ -48,9 +48,9 @@ namespace Sumo
 
             WindowPosition = new Vector2( InputHelper.MousePos.X, InputHelper.MousePos.Y );
             // Unprojects the window position at near-plane depth 0. The result is then scaled by
-            // 25 to reach the units the game world uses.
+            // CameraManager.Distance to reach the units the game world uses.
             Vector3 worldPos = _game.GraphicsDevice.Viewport.Unproject( new Vector3( WindowPosition.X, WindowPosition.Y, 0 ), _game.ProjectionMatrix, _game.ViewMatrix, Matrix.Identity );
-            WorldPosition = new Vector2( worldPos.X * 25.0f, worldPos.Y * 25.0f );
+            WorldPosition = new Vector2( worldPos.X * CameraManager.Distance, worldPos.Y * CameraManager.Distance );
         }
 
         public void Draw( float percentDone )

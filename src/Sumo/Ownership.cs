@@ -1,7 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// How an actor relates to its owner; None is the default value.
+    /// How an actor relates to its owner.
     /// </summary>
     public enum Ownership
     {

@@ -17,8 +17,8 @@ namespace Sumo
         /// Always four entries, one per player slot. Index i pairs with Player{i+1} and Ship{i+1}
         /// in GameOptions. Slots beyond PlayerCount stay in the list but are hidden.
         /// </summary>
-        readonly List<LabelControl> _profileLabels = new List<LabelControl>( 4 );
-        readonly List<ListControl> _shipLists = new List<ListControl>( 4 );
+        readonly List<LabelControl> _profileLabels = new List<LabelControl>( TeamManager.MaxPlayers );
+        readonly List<ListControl> _shipLists = new List<ListControl>( TeamManager.MaxPlayers );
 
         public PlayerSetupMenu( SumoGame game, string title )
             : base( game, title )
@@ -34,7 +34,7 @@ namespace Sumo
             // 5 from top to bottom.
             int tabIndex = 2;
 
-            for( int i = 0; i < 4; ++i )
+            for( int i = 0; i < TeamManager.MaxPlayers; ++i )
             {
                 _profileLabels.Add( new LabelControl( _game ) );
                 _profileLabels[i].Position = profileLabelPosition;
@@ -252,13 +252,9 @@ namespace Sumo
         /// <returns>The texture info of the ship.</returns>
         TextureInfo GetShipTextureInfo( int shipListId )
         {
-            TextureInfo textureInfo = null;
-
             // The list's SelectedIndex indexes ShipList directly, because options were added in
             // ShipList order.
-            textureInfo = _game.TextureManager.GetTextureInfo( _game.DataManager.ShipList[_shipLists[shipListId].SelectedIndex].TextureAsset );
-
-            return textureInfo;
+            return _game.TextureManager.GetTextureInfo( _game.DataManager.ShipList[_shipLists[shipListId].SelectedIndex].TextureAsset );
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 namespace Sumo
 {
     /// <summary>
-    /// Whether play is single player or multiplayer; None is the default value.
+    /// Whether play is single player or multiplayer.
     /// </summary>
     public enum PlayerStyle
     {

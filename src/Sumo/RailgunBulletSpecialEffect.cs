@@ -94,7 +94,7 @@ namespace Sumo
 
                         // n / max runs from 1/max to 1, spacing particles evenly along the line
                         // and ending on the target.
-                        particle.Position = Vector2.Lerp(Position, Target.Position, (Single)n / (Single)max) + _template.Emitter.GetPosition();
+                        particle.Position = Vector2.Lerp(Position, Target.Position, (Single)n / max) + _template.Emitter.GetPosition();
 
                         if(_playerId != -1)
                         {

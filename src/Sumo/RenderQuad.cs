@@ -9,7 +9,7 @@ namespace Sumo
     {
         public QuadStruct Quad;
         public int TextureId;
-        public Rect TextureCoordiate;
+        public Rect TextureCoordinates;
         public Color Tint;
         public RenderState RenderState;
     }
